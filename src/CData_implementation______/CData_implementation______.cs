@@ -1,0 +1,57 @@
+using OpenGL;
+using MiniZLIB;
+using Prim;
+using PABCSystem;
+using PAWork;
+
+
+    /// <summary>
+    /// Консты и переменные
+    /// </summary>
+namespace CData_implementation______
+{
+    public class CData_implementation______
+	{
+		public const int TC = 6;
+
+		public const int TPC = 5;
+
+		public const double TPL = 12.5;
+
+		public const double Precision = 0.17;
+
+		public const double Tension = 0.6;
+
+		public const double Vmlt = 0.85;
+
+		public const double RotSp = 0.02;
+
+		public const double CR = 5.5;
+
+		public const double Pi2 = 6.283185307179586;
+
+		/// <summary>
+		/// The full circle split into TC equal steps: 2π / 6 ≈ 1.047.
+		/// </summary>
+		public const double ABT = Pi2 / TC;
+
+		public static void temp0()
+		{
+			// Builds a TC by TPC grid, 6 by 5, with every entry reset through def().
+			GData.vec2f[,] vec2fArr = new GData.vec2f[TC, TPC];
+            for (int i = 0; i < TC; i++)
+            {
+                for (int j = 0; j < TPC; j++)
+                {
+                    vec2fArr[i, j].def();
+                }
+            }
+			CData.Currsor2.Tcls = vec2fArr;
+		}
+
+		static CData_implementation______()
+		{
+		}
+    }
+
+}

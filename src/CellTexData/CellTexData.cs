@@ -1,0 +1,7 @@
+namespace CellTexData {
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class CellTexData {
+    }
+}

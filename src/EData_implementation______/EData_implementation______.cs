@@ -1,0 +1,17 @@
+using OpenGL;
+using PABCSystem;
+using PAWork;
+
+
+namespace EData_implementation______
+{
+    /// <summary>
+    /// This class has no members.
+    /// </summary>
+    public class EData_implementation______
+	{
+		static EData_implementation______()
+		{
+		}
+	}
+}

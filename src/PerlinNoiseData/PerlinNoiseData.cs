@@ -1,0 +1,7 @@
+namespace PerlinNoiseData {
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class PerlinNoiseData {
+    }
+}

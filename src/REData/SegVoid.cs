@@ -1,0 +1,17 @@
+using PABCSystem;
+using REData_implementation______;
+
+namespace REData
+{
+	public partial class SegVoid
+		: Segment
+	{
+		/// <summary>
+		/// Key into the rarity tables; must match the entry text.
+		/// </summary>
+		public override string ClassName()
+		{
+			return "Void.SegVoid";
+		}
+	}
+}

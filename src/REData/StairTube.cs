@@ -1,0 +1,16 @@
+using REData_implementation______;
+
+namespace REData
+{
+	public partial class StairTube
+		: Segment
+	{
+		/// <summary>
+		/// Key into the rarity tables; must match the entry text.
+		/// </summary>
+		public override string ClassName()
+		{
+			return "GA.StairTube";
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using OpenGL;
+using MiniZLIB;
+using Prim;
+using PABCSystem;
+using PAWork;
+
+
+namespace TCData_implementation______
+{
+    /// <summary>
+    /// This class has no members.
+    /// </summary>
+    public class TCData_implementation______
+	{
+		static TCData_implementation______()
+		{
+		}
+	}
+}

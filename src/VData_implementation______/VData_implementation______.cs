@@ -1,0 +1,18 @@
+using OpenGL;
+using GData;
+using PABCSystem;
+using PAWork;
+
+
+namespace VData_implementation______
+{
+    /// <summary>
+    /// This class has no members.
+    /// </summary>
+    public class VData_implementation______
+	{
+		static VData_implementation______()
+		{
+		}
+	}
+}
