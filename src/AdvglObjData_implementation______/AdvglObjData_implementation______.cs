@@ -1,6 +1,5 @@
 using OpenGL;
 using PABCSystem;
-using PAWork;
 
 
 

@@ -1,8 +1,5 @@
 using OpenGL;
-using MiniZLIB;
-using Prim;
 using PABCSystem;
-using PAWork;
 
 
     /// <summary>
@@ -12,6 +9,8 @@ namespace CData_implementation______
 {
     public class CData_implementation______
 	{
+		public static void InitModule() => temp0();
+
 		public const int TC = 6;
 
 		public const int TPC = 5;

@@ -6,15 +6,12 @@ using PABCSystem;
 using PABCSystem_implementation______;
 using PerlinNoiseData;
 using GData;
-using GMaze;
-using GPlayer;
-using GGameProc;
 using CFData;
 using static PABCSystem.PABCSystem;
 using vec3f = System.Tuple<float, float, float>;
 
 namespace CFData{
-public partial class CFData {
+public static partial class CFData {
 /// <summary>Коэффициент трения пола</summary>
 public const int FloorFriction = 1;
 /// <summary>Полупериод лабиринта</summary>
@@ -245,7 +242,7 @@ public static void LineToPts(HitBoxT HB, ushort CellW, ref List<vec2i> nl) {
 /// <summary>Перевод вершин -> в список HitBoxT</summary>
 /// <param name="p">Координаты вершин</param>
 /// <returns>Список гитбоксов</returns>
-public static List<HitBoxT> PTHB(vec2f [] p) {
+public static List<HitBoxT> PTHB(this vec2f [] p) {
 	// Consecutive vertices form an open chain: n points give n-1 segments, and the last vertex is
 	// not joined back to the first.
 	var res=new List<HitBoxT>(p.Length-1);

@@ -10,10 +10,9 @@ using static PABCSystem_implementation______.PABCSystem_implementation______;
 
 namespace CFData_implementation______
 {
-	[bs]
-	public class CFData_implementation______
+	public static class CFData_implementation______
 	{
-		public static vec2f Rotate(vec2f Self, float rot)
+		public static vec2f Rotate(this vec2f Self, float rot)
 		{
 			vec2f result=default(vec2f);
 			
@@ -23,7 +22,7 @@ namespace CFData_implementation______
 			result=new vec2f(x,y);
 			return result;
 		}
-		public static vec2i Round(vec2f Self)
+		public static vec2i Round(this vec2f Self)
 		{
 			vec2i result=default(vec2i);
 			result=new vec2i(PABCSystem.PABCSystem.Round(Self.X),PABCSystem.PABCSystem.Round(Self.Y));
@@ -34,7 +33,7 @@ namespace CFData_implementation______
 		/// cos(w/2)) expanded to a 3x3 matrix. vec needs no normalising, because m divides by the
 		/// squared quaternion length.
 		/// </summary>
-		public static vec3f Rotate(vec3f Self, vec3f vec, float w)
+		public static vec3f Rotate(this vec3f Self, vec3f vec, float w)
 		{
 			vec3f result=default(vec3f);
 			// Quaternion rotation uses the half angle, so a w of pi gives sin 1 and cos 0 here.
@@ -70,7 +69,7 @@ namespace CFData_implementation______
 		/// <summary>
 		/// Turns only X and Y in the plane, and Z is kept as is.
 		/// </summary>
-		public static vec3f RotateZ(vec3f Self, float rot)
+		public static vec3f RotateZ(this vec3f Self, float rot)
 		{
 			vec3f result=default(vec3f);
 			
@@ -80,7 +79,7 @@ namespace CFData_implementation______
 			result=new vec3f(x,y,Self.Z);
 			return result;
 		}
-		public static vec3i Round(vec3f Self)
+		public static vec3i Round(this vec3f Self)
 		{
 			vec3i result=default(vec3i);
 			result=new vec3i(PABCSystem.PABCSystem.Round(Self.X),PABCSystem.PABCSystem.Round(Self.Y),PABCSystem.PABCSystem.Round(Self.Z));
@@ -90,7 +89,7 @@ namespace CFData_implementation______
 		/// The angle arrives as float and is widened to double, so a double-precision caller gets
 		/// no more angle precision than float holds.
 		/// </summary>
-		public static vec2d Rotate(vec2d Self, float rot)
+		public static vec2d Rotate(this vec2d Self, float rot)
 		{
 			vec2d result=default(vec2d);
 			
@@ -100,7 +99,7 @@ namespace CFData_implementation______
 			result=new vec2d(x,y);
 			return result;
 		}
-		public static vec2i Round(vec2d Self)
+		public static vec2i Round(this vec2d Self)
 		{
 			vec2i result=default(vec2i);
 			result=new vec2i(PABCSystem.PABCSystem.Round(Self.X),PABCSystem.PABCSystem.Round(Self.Y));
@@ -110,7 +109,7 @@ namespace CFData_implementation______
 		/// Double-precision copy of the vec3f axis rotation, with the same half-angle and
 		/// normalising rules.
 		/// </summary>
-		public static vec3d Rotate(vec3d Self, vec3d vec, double w)
+		public static vec3d Rotate(this vec3d Self, vec3d vec, double w)
 		{
 			vec3d result=default(vec3d);
 			w/=2.0;
@@ -137,7 +136,7 @@ namespace CFData_implementation______
 	(x_y_s-w_z_s)*Self.X+(1-(x_x_s+z_z_s))*Self.Y+(y_z_s+w_x_s)*Self.Z,
 	(x_z_s+w_y_s)*Self.X+(y_z_s-w_x_s)*Self.Y+(1-(x_x_s+y_y_s))*Self.Z);
 	return result;}
-		public static vec3d RotateZ(vec3d Self, double rot)
+		public static vec3d RotateZ(this vec3d Self, double rot)
 		{
 			vec3d result=default(vec3d);
 			
@@ -147,7 +146,7 @@ namespace CFData_implementation______
 			result=new vec3d(x,y,Self.Z);
 			return result;
 		}
-		public static vec3i Round(vec3d Self)
+		public static vec3i Round(this vec3d Self)
 		{
 			vec3i result=default(vec3i);
 			result=new vec3i(PABCSystem.PABCSystem.Round(Self.X),PABCSystem.PABCSystem.Round(Self.Y),PABCSystem.PABCSystem.Round(Self.Z));
@@ -157,7 +156,7 @@ namespace CFData_implementation______
 		/// Same axis rotation as the vec3d overload. TX and TY pass through unchanged and only X, Y
 		/// and Z turn.
 		/// </summary>
-		public static Tvec3d Rotate(Tvec3d Self, vec3d vec, double w)
+		public static Tvec3d Rotate(this Tvec3d Self, vec3d vec, double w)
 		{
 			Tvec3d result=default(Tvec3d);
 			w/=2.0;
@@ -187,7 +186,7 @@ namespace CFData_implementation______
 		/// <summary>
 		/// TX and TY are copied, not rotated.
 		/// </summary>
-		public static Tvec3d RotateZ(Tvec3d Self, double rot)
+		public static Tvec3d RotateZ(this Tvec3d Self, double rot)
 		{
 			Tvec3d result=default(Tvec3d);
 			
@@ -203,7 +202,7 @@ namespace CFData_implementation______
 			result=new HitBoxT(HB.p1+p,HB.p2+p);
 			return result;
 		}
-		public static HitBoxT sub(HitBoxT HB, vec2f p)
+		public static HitBoxT oj(this HitBoxT HB, vec2f p)
 		{
 			HitBoxT result=default(HitBoxT);
 			result=new HitBoxT(HB.p1-p,HB.p2-p);
@@ -229,13 +228,13 @@ namespace CFData_implementation______
 		/// longer be the minimum corner, and the box spans only these two points, not the turned
 		/// rectangle.
 		/// </summary>
-		public static HitBoxT Rotate(HitBoxT Self, float rot)
+		public static HitBoxT Rotate(this HitBoxT Self, float rot)
 		{
 			HitBoxT result=default(HitBoxT);
 			result=new HitBoxT(Rotate(Self.p1,rot),Rotate(Self.p2,rot));
 			return result;
 		}
-		public static HitBoxT Round(HitBoxT Self)
+		public static HitBoxT Round(this HitBoxT Self)
 		{
 			HitBoxT result=default(HitBoxT);
 			result=new HitBoxT(Round(Self.p1),Round(Self.p2));
@@ -246,7 +245,7 @@ namespace CFData_implementation______
 		/// is enumerated twice and must return the same items both times. An empty sequence asks
 		/// Random for a value below 0.
 		/// </summary>
-		public static T Rand<T>(IEnumerable<T> Self)
+		public static T Rand<T>(this IEnumerable<T> Self)
 		{
 			return Self.ElementAt(PABCSystem.PABCSystem.Random(Self.Count()));
 		}
@@ -275,7 +274,7 @@ namespace CFData_implementation______
 		/// Each item removes only its first equal match from Self, so duplicates in l remove that
 		/// many copies. Items not present are ignored.
 		/// </summary>
-		public static void RemoveRange<T>(List<T> Self, List<T> l)
+		public static void RemoveRange<T>(this List<T> Self, List<T> l)
 		{
 			foreach (var item in l)
 			  Self.Remove(item);
@@ -286,13 +285,13 @@ namespace CFData_implementation______
 		/// </summary>
 		public static void add<T>(ref T[] a, T[] b)
 		{
-			a=nu(a,b);
+			a=a.nu(b);
 		}
 		/// <summary>
 		/// Rotates in place and returns the same array, so the caller's original points change. The
 		/// double angle is cut down to float.
 		/// </summary>
-		public static vec2f[] Rotate(vec2f[] Self, double rot)
+		public static vec2f[] Rotate(this vec2f[] Self, double rot)
 		{
 			
 for (var i = 0; i < Self.Length; ++i)
@@ -302,7 +301,7 @@ for (var i = 0; i < Self.Length; ++i)
 		/// <summary>
 		/// Uses RotateZ, so only X and Y turn and Z, TX and TY stay.
 		/// </summary>
-		public static Tvec3d[] Rotate(Tvec3d[] Self, double rot)
+		public static Tvec3d[] Rotate(this Tvec3d[] Self, double rot)
 		{
 			
 for (var i = 0; i < Self.Count(); ++i)
@@ -313,14 +312,14 @@ for (var i = 0; i < Self.Count(); ++i)
 		/// Overwrites each box in the list, with the same corner-order rule as the single-box
 		/// Rotate.
 		/// </summary>
-		public static List<HitBoxT> Rotate(List<HitBoxT> Self, double rot)
+		public static List<HitBoxT> Rotate(this List<HitBoxT> Self, double rot)
 		{
 			
 for (var i = 0; i < Self.Count; ++i)
   Self[i] = Rotate(Self[i], (float)rot);
 			return Self;
 		}
-		public static List<HitBoxT> Round(List<HitBoxT> Self)
+		public static List<HitBoxT> Round(this List<HitBoxT> Self)
 		{
 			
 for (var i = 0; i < Self.Count; ++i)
@@ -331,7 +330,7 @@ for (var i = 0; i < Self.Count; ++i)
 		/// Sums are made in double and then narrowed to float per point. The array is changed in
 		/// place.
 		/// </summary>
-		public static vec2f[] Add(vec2f[] Self, double dX, double dY)
+		public static vec2f[] Add(this vec2f[] Self, double dX, double dY)
 		{
 			
 for (var i = 0; i < Self.Count(); ++i)
@@ -341,7 +340,7 @@ for (var i = 0; i < Self.Count(); ++i)
 }
 			return Self;
 		}
-		public static vec3d[] Add(vec3d[] Self, double dX, double dY, double dZ)
+		public static vec3d[] Add(this vec3d[] Self, double dX, double dY, double dZ)
 		{
 			
 for (var i = 0; i < Self.Count(); ++i)
@@ -354,7 +353,7 @@ for (var i = 0; i < Self.Count(); ++i)
 		/// <summary>
 		/// Colour channels cr, cg, cb and ca are carried over unchanged.
 		/// </summary>
-		public static Cvec3d[] Add(Cvec3d[] Self, double dX, double dY, double dZ)
+		public static Cvec3d[] Add(this Cvec3d[] Self, double dX, double dY, double dZ)
 		{
 			
 for (var i = 0; i < Self.Count(); ++i)
@@ -367,7 +366,7 @@ for (var i = 0; i < Self.Count(); ++i)
 		/// <summary>
 		/// Shifts every box in place, and the list passed in is the one returned.
 		/// </summary>
-		public static List<HitBoxT> AddToHB(List<HitBoxT> Self, vec2f d)
+		public static List<HitBoxT> AddToHB(this List<HitBoxT> Self, vec2f d)
 		{
 			
 for (var i = 0; i < Self.Count; ++i)
@@ -377,7 +376,7 @@ for (var i = 0; i < Self.Count; ++i)
 		/// <summary>
 		/// Unlike Add and Mlt, this builds a new array, so Self is left unchanged.
 		/// </summary>
-		public static vec3f[] Add3rd(vec2f[] Self, float Z)
+		public static vec3f[] Add3rd(this vec2f[] Self, float Z)
 		{
 			vec3f[] result = new vec3f[Self.Count()];
 			
@@ -385,7 +384,7 @@ for (var i = 0; i < result.Length; ++i)
   result[i] = new vec3f(Self[i].X, Self[i].Y, Z);
 			return result;
 		}
-		public static vec3d[] Add3rd(vec2d[] Self, double Z)
+		public static vec3d[] Add3rd(this vec2d[] Self, double Z)
 		{
 			vec3d[] result = new vec3d[Self.Count()];
 			
@@ -396,35 +395,35 @@ for (var i = 0; i < result.Length; ++i)
 		/// <summary>
 		/// This and the Mlt overloads below scale in place and return the same array.
 		/// </summary>
-		public static vec2f[] Mlt(vec2f[] Self, float r)
+		public static vec2f[] Mlt(this vec2f[] Self, float r)
 		{
 			
 for (var i = 0; i < Self.Count(); ++i)
   Self[i] = Self[i] * r;
 			return Self;
 		}
-		public static vec2d[] Mlt(vec2d[] Self, double r)
+		public static vec2d[] Mlt(this vec2d[] Self, double r)
 		{
 			
 for (var i = 0; i < Self.Count(); ++i)
   Self[i] = Self[i] * r;
 			return Self;
 		}
-		public static vec3f[] Mlt(vec3f[] Self, float r)
+		public static vec3f[] Mlt(this vec3f[] Self, float r)
 		{
 			
 for (var i = 0; i < Self.Count(); ++i)
   Self[i] = Self[i] * r;
 			return Self;
 		}
-		public static vec3d[] Mlt(vec3d[] Self, double r)
+		public static vec3d[] Mlt(this vec3d[] Self, double r)
 		{
 			
 for (var i = 0; i < Self.Count(); ++i)
   Self[i] = Self[i] * r;
 			return Self;
 		}
-		public static List<HitBoxT> Mlt(List<HitBoxT> Self, float r)
+		public static List<HitBoxT> Mlt(this List<HitBoxT> Self, float r)
 		{
 			
 for (var i = 0; i < Self.Count; ++i)
@@ -436,7 +435,7 @@ for (var i = 0; i < Self.Count; ++i)
 		/// matches, so the result can be changed without touching Self. Narrowing and dimension
 		/// changes rely on the vector types' conversion operators.
 		/// </summary>
-		public static vec2i[] ToVec2iArr(vec2i[] Self)
+		public static vec2i[] ToVec2iArr(this vec2i[] Self)
 		{
 			vec2i[] result = new vec2i[Self.Count()];
 			
@@ -444,7 +443,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec2i[] ToVec2iArr(vec3i[] Self)
+		public static vec2i[] ToVec2iArr(this vec3i[] Self)
 		{
 			vec2i[] result = new vec2i[Self.Count()];
 			
@@ -452,7 +451,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = (vec2i)Self[i];
 			return result;
 		}
-		public static vec2i[] ToVec2iArr(vec2f[] Self)
+		public static vec2i[] ToVec2iArr(this vec2f[] Self)
 		{
 			vec2i[] result = new vec2i[Self.Count()];
 			
@@ -460,7 +459,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = (vec2i)Self[i];
 			return result;
 		}
-		public static vec2i[] ToVec2iArr(vec3f[] Self)
+		public static vec2i[] ToVec2iArr(this vec3f[] Self)
 		{
 			vec2i[] result = new vec2i[Self.Count()];
 			
@@ -468,7 +467,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = (vec2i)Self[i];
 			return result;
 		}
-		public static vec2i[] ToVec2iArr(vec2d[] Self)
+		public static vec2i[] ToVec2iArr(this vec2d[] Self)
 		{
 			vec2i[] result = new vec2i[Self.Count()];
 			
@@ -476,7 +475,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = (vec2i)Self[i];
 			return result;
 		}
-		public static vec2i[] ToVec2iArr(vec3d[] Self)
+		public static vec2i[] ToVec2iArr(this vec3d[] Self)
 		{
 			vec2i[] result = new vec2i[Self.Count()];
 			
@@ -484,7 +483,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = (vec2i)Self[i];
 			return result;
 		}
-		public static vec3i[] ToVec3iArr(vec2i[] Self)
+		public static vec3i[] ToVec3iArr(this vec2i[] Self)
 		{
 			vec3i[] result = new vec3i[Self.Count()];
 			
@@ -492,7 +491,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec3i[] ToVec3iArr(vec3i[] Self)
+		public static vec3i[] ToVec3iArr(this vec3i[] Self)
 		{
 			vec3i[] result = new vec3i[Self.Count()];
 			
@@ -500,7 +499,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec3i[] ToVec3iArr(vec2f[] Self)
+		public static vec3i[] ToVec3iArr(this vec2f[] Self)
 		{
 			vec3i[] result = new vec3i[Self.Count()];
 			
@@ -508,7 +507,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = (vec3i)Self[i];
 			return result;
 		}
-		public static vec3i[] ToVec3iArr(vec3f[] Self)
+		public static vec3i[] ToVec3iArr(this vec3f[] Self)
 		{
 			vec3i[] result = new vec3i[Self.Count()];
 			
@@ -516,7 +515,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = (vec3i)Self[i];
 			return result;
 		}
-		public static vec3i[] ToVec3iArr(vec2d[] Self)
+		public static vec3i[] ToVec3iArr(this vec2d[] Self)
 		{
 			vec3i[] result = new vec3i[Self.Count()];
 			
@@ -524,7 +523,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = (vec3i)Self[i];
 			return result;
 		}
-		public static vec3i[] ToVec3iArr(vec3d[] Self)
+		public static vec3i[] ToVec3iArr(this vec3d[] Self)
 		{
 			vec3i[] result = new vec3i[Self.Count()];
 			
@@ -532,7 +531,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = (vec3i)Self[i];
 			return result;
 		}
-		public static vec2f[] ToVec2fArr(vec2i[] Self)
+		public static vec2f[] ToVec2fArr(this vec2i[] Self)
 		{
 			vec2f[] result = new vec2f[Self.Count()];
 			
@@ -540,7 +539,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec2f[] ToVec2fArr(vec3i[] Self)
+		public static vec2f[] ToVec2fArr(this vec3i[] Self)
 		{
 			vec2f[] result = new vec2f[Self.Count()];
 			
@@ -548,7 +547,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec2f[] ToVec2fArr(vec2f[] Self)
+		public static vec2f[] ToVec2fArr(this vec2f[] Self)
 		{
 			vec2f[] result = new vec2f[Self.Count()];
 			
@@ -556,7 +555,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec2f[] ToVec2fArr(vec3f[] Self)
+		public static vec2f[] ToVec2fArr(this vec3f[] Self)
 		{
 			vec2f[] result = new vec2f[Self.Count()];
 			
@@ -564,7 +563,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec2f[] ToVec2fArr(vec2d[] Self)
+		public static vec2f[] ToVec2fArr(this vec2d[] Self)
 		{
 			vec2f[] result = new vec2f[Self.Count()];
 			
@@ -572,7 +571,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec2f[] ToVec2fArr(vec3d[] Self)
+		public static vec2f[] ToVec2fArr(this vec3d[] Self)
 		{
 			vec2f[] result = new vec2f[Self.Count()];
 			
@@ -580,7 +579,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec3f[] ToVec3fArr(vec2i[] Self)
+		public static vec3f[] ToVec3fArr(this vec2i[] Self)
 		{
 			vec3f[] result = new vec3f[Self.Count()];
 			
@@ -588,7 +587,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec3f[] ToVec3fArr(vec3i[] Self)
+		public static vec3f[] ToVec3fArr(this vec3i[] Self)
 		{
 			vec3f[] result = new vec3f[Self.Count()];
 			
@@ -596,7 +595,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec3f[] ToVec3fArr(vec2f[] Self)
+		public static vec3f[] ToVec3fArr(this vec2f[] Self)
 		{
 			vec3f[] result = new vec3f[Self.Count()];
 			
@@ -604,7 +603,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = (vec3f)Self[i];
 			return result;
 		}
-		public static vec3f[] ToVec3fArr(vec3f[] Self)
+		public static vec3f[] ToVec3fArr(this vec3f[] Self)
 		{
 			vec3f[] result = new vec3f[Self.Count()];
 			
@@ -612,15 +611,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec3f[] ToVec3fArr(vec2d[] Self)
-		{
-			vec3f[] result = new vec3f[Self.Count()];
-			
-for (var i = 0; i < Self.Count(); ++i)
-  result[i] = (vec3f)Self[i];
-			return result;
-		}
-		public static vec3f[] ToVec3fArr(vec3d[] Self)
+		public static vec3f[] ToVec3fArr(this vec2d[] Self)
 		{
 			vec3f[] result = new vec3f[Self.Count()];
 			
@@ -628,7 +619,15 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = (vec3f)Self[i];
 			return result;
 		}
-		public static vec2d[] ToVec2dArr(vec2i[] Self)
+		public static vec3f[] ToVec3fArr(this vec3d[] Self)
+		{
+			vec3f[] result = new vec3f[Self.Count()];
+			
+for (var i = 0; i < Self.Count(); ++i)
+  result[i] = (vec3f)Self[i];
+			return result;
+		}
+		public static vec2d[] ToVec2dArr(this vec2i[] Self)
 		{
 			vec2d[] result = new vec2d[Self.Count()];
 			
@@ -636,7 +635,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec2d[] ToVec2dArr(vec3i[] Self)
+		public static vec2d[] ToVec2dArr(this vec3i[] Self)
 		{
 			vec2d[] result = new vec2d[Self.Count()];
 			
@@ -644,7 +643,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec2d[] ToVec2dArr(vec2f[] Self)
+		public static vec2d[] ToVec2dArr(this vec2f[] Self)
 		{
 			vec2d[] result = new vec2d[Self.Count()];
 			
@@ -652,7 +651,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec2d[] ToVec2dArr(vec3f[] Self)
+		public static vec2d[] ToVec2dArr(this vec3f[] Self)
 		{
 			vec2d[] result = new vec2d[Self.Count()];
 			
@@ -660,7 +659,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec2d[] ToVec2dArr(vec2d[] Self)
+		public static vec2d[] ToVec2dArr(this vec2d[] Self)
 		{
 			vec2d[] result = new vec2d[Self.Count()];
 			
@@ -668,7 +667,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec2d[] ToVec2dArr(vec3d[] Self)
+		public static vec2d[] ToVec2dArr(this vec3d[] Self)
 		{
 			vec2d[] result = new vec2d[Self.Count()];
 			
@@ -676,7 +675,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec3d[] ToVec3dArr(vec2i[] Self)
+		public static vec3d[] ToVec3dArr(this vec2i[] Self)
 		{
 			vec3d[] result = new vec3d[Self.Count()];
 			
@@ -684,7 +683,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec3d[] ToVec3dArr(vec3i[] Self)
+		public static vec3d[] ToVec3dArr(this vec3i[] Self)
 		{
 			vec3d[] result = new vec3d[Self.Count()];
 			
@@ -692,7 +691,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec3d[] ToVec3dArr(vec2f[] Self)
+		public static vec3d[] ToVec3dArr(this vec2f[] Self)
 		{
 			vec3d[] result = new vec3d[Self.Count()];
 			
@@ -700,7 +699,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec3d[] ToVec3dArr(vec3f[] Self)
+		public static vec3d[] ToVec3dArr(this vec3f[] Self)
 		{
 			vec3d[] result = new vec3d[Self.Count()];
 			
@@ -708,7 +707,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = Self[i];
 			return result;
 		}
-		public static vec3d[] ToVec3dArr(vec2d[] Self)
+		public static vec3d[] ToVec3dArr(this vec2d[] Self)
 		{
 			vec3d[] result = new vec3d[Self.Count()];
 			
@@ -716,7 +715,7 @@ for (var i = 0; i < Self.Count(); ++i)
   result[i] = (vec3d)Self[i];
 			return result;
 		}
-		public static vec3d[] ToVec3dArr(vec3d[] Self)
+		public static vec3d[] ToVec3dArr(this vec3d[] Self)
 		{
 			vec3d[] result = new vec3d[Self.Count()];
 			

@@ -376,7 +376,7 @@ namespace PABCSystem
 		{
 			this.init();
 		}
-		public override int peek()
+		public int peek()
 		{
 			if (!PABCSystem_implementation______.PABCSystem_implementation______.console_alloc)
 				PABCSystem_implementation______.PABCSystem_implementation______.AllocConsole();
@@ -391,7 +391,7 @@ namespace PABCSystem
 				return sym;
 			}
 		}
-		public override char read_symbol()
+		public char read_symbol()
 		{
 			if (!PABCSystem_implementation______.PABCSystem_implementation______.console_alloc)
 				PABCSystem_implementation______.PABCSystem_implementation______.AllocConsole();
@@ -408,19 +408,19 @@ namespace PABCSystem
 				ret = (char)Console.Read();
 			return ret;
 		}
-		public override void read(ref int x)
+		public void read(ref int x)
 		{
 			x = Convert.ToInt32(PABCSystem_implementation______.PABCSystem_implementation______.read_lexem());
 		}
-		public override void read(ref double x)
+		public void read(ref double x)
 		{
 			x = Convert.ToDouble(PABCSystem_implementation______.PABCSystem_implementation______.read_lexem(), PABCSystem_implementation______.PABCSystem_implementation______.nfi);
 		}
-		public override void read(ref char x)
+		public void read(ref char x)
 		{
 			x = PABCSystem.CurrentIOSystem.read_symbol();
 		}
-		public override void read(ref string x)
+		public void read(ref string x)
 		{
 			if (PABCSystem_implementation______.PABCSystem_implementation______.IsWDE())
 			{
@@ -451,39 +451,39 @@ namespace PABCSystem
 			}
 			x = sb_.ToString();
 		}
-		public override void read(ref byte x)
+		public void read(ref byte x)
 		{
 			x = Convert.ToByte(PABCSystem_implementation______.PABCSystem_implementation______.read_lexem());
 		}
-		public override void read(ref sbyte x)
+		public void read(ref sbyte x)
 		{
 			x = Convert.ToSByte(PABCSystem_implementation______.PABCSystem_implementation______.read_lexem());
 		}
-		public override void read(ref short x)
+		public void read(ref short x)
 		{
 			x = Convert.ToInt16(PABCSystem_implementation______.PABCSystem_implementation______.read_lexem());
 		}
-		public override void read(ref ushort x)
+		public void read(ref ushort x)
 		{
 			x = Convert.ToUInt16(PABCSystem_implementation______.PABCSystem_implementation______.read_lexem());
 		}
-		public override void read(ref uint x)
+		public void read(ref uint x)
 		{
 			x = Convert.ToUInt32(PABCSystem_implementation______.PABCSystem_implementation______.read_lexem());
 		}
-		public override void read(ref long x)
+		public void read(ref long x)
 		{
 			x = Convert.ToInt64(PABCSystem_implementation______.PABCSystem_implementation______.read_lexem());
 		}
-		public override void read(ref ulong x)
+		public void read(ref ulong x)
 		{
 			x = Convert.ToUInt64(PABCSystem_implementation______.PABCSystem_implementation______.read_lexem());
 		}
-		public override void read(ref float x)
+		public void read(ref float x)
 		{
 			x = Convert.ToSingle(PABCSystem_implementation______.PABCSystem_implementation______.read_lexem(), PABCSystem_implementation______.PABCSystem_implementation______.nfi);
 		}
-		public override void read(ref bool x)
+		public void read(ref bool x)
 		{
 			string q = PABCSystem_implementation______.PABCSystem_implementation______.read_lexem().ToLower();
 			// Matching is case-insensitive and accepts only the words true and false. Anything
@@ -496,7 +496,7 @@ namespace PABCSystem
 			else
 				throw new System.FormatException("Входная строка имела неверный формат");
 		}
-		public override void readln()
+		public void readln()
 		{
 			while (true)
 			{
@@ -507,17 +507,17 @@ namespace PABCSystem
 					break;
 			}
 		}
-		public override void write(object obj)
+		public void write(object obj)
 		{
 			if (!PABCSystem_implementation______.PABCSystem_implementation______.console_alloc)
 				PABCSystem_implementation______.PABCSystem_implementation______.AllocConsole();
 			Console.Write(PABCSystem_implementation______.PABCSystem_implementation______.StructuredObjectToString(obj, 0));
 		}
-		public override unsafe void write(void* p)
+		public unsafe void write(void* p)
 		{
 			write((object)PABCSystem.PointerToString(p));
 		}
-		public override void writeln()
+		public void writeln()
 		{
 			if (!PABCSystem_implementation______.PABCSystem_implementation______.console_alloc)
 				PABCSystem_implementation______.PABCSystem_implementation______.AllocConsole();

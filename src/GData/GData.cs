@@ -22,6 +22,15 @@ namespace GData {
         [System.Runtime.InteropServices.DllImport("User32.dll", EntryPoint = "GetCursorPos", CharSet = System.Runtime.InteropServices.CharSet.Ansi)]
         public static extern unsafe void GetCursorPos(vec2i* p);
 
+        /// <summary>
+        /// Pointer position on the screen.
+        /// </summary>
+        public static unsafe vec2i GetCursorPos() {
+            var p = new vec2i();
+            GetCursorPos(&p);
+            return p;
+        }
+
         [System.Runtime.InteropServices.DllImport("User32.dll", EntryPoint = "SetCursorPos", CharSet = System.Runtime.InteropServices.CharSet.Ansi)]
         public static extern void SetCursorPos(int x, int y);
 
@@ -73,6 +82,24 @@ namespace GData {
 
         public static void Log2(params object[] data) {
             WTF("Log2.txt", data);
+        }
+    }
+
+    /// <summary>
+    /// Body of SaveError's thread.
+    /// </summary>
+    public class ab {
+        internal object[] obj;
+        public ab(object[] obj) {
+            this.obj = obj;
+        }
+        /// <summary>
+        /// Appends the time and the values as one line of Errors.txt; the lock keeps two error
+        /// threads from writing at once.
+        /// </summary>
+        public void ef() {
+            lock (typeof(ab))
+                GData.WTF("Errors.txt", System.DateTime.Now, " ", string.Join(" ", System.Array.ConvertAll(obj, GData.ObjectToString)));
         }
     }
 }

@@ -34,6 +34,12 @@ namespace GData
         {
             get { return GetByIdx(i); }
         }
+        public void init()
+        {
+        }
+        public void eg()
+        {
+        }
         static vec2i()
         {
             _Empty = new vec2i();
@@ -62,6 +68,9 @@ namespace GData
         internal int this[byte i]
         {
             get { return GetByIdx(i); }
+        }
+        public void ei()
+        {
         }
         static vec3i()
         {
@@ -102,6 +111,12 @@ namespace GData
         internal float this[byte i]
         {
             get { return GetByIdx(i); }
+        }
+        public void def()
+        {
+        }
+        public void ek()
+        {
         }
         static vec2f()
         {
@@ -171,6 +186,9 @@ namespace GData
         internal float this[byte i]
         {
             get { return GetByIdx(i); }
+        }
+        public void init()
+        {
         }
         static vec3f()
         {
@@ -305,6 +323,15 @@ namespace GData
         {
             get { return GetByIdx(i); }
         }
+        public void eq()
+        {
+        }
+        public void init()
+        {
+        }
+        public void Finalizer()
+        {
+        }
         static vec3d()
         {
             _Empty = new vec3d();
@@ -418,6 +445,12 @@ namespace GData
         {
             get { return GetByIdx(i); }
         }
+        public void eu()
+        {
+        }
+        public void Finalizer()
+        {
+        }
         static Tvec3d()
         {
             _Empty = new Tvec3d();
@@ -446,6 +479,9 @@ namespace GData
         internal object this[byte i]
         {
             get { return GetByIdx(i); }
+        }
+        public void ew()
+        {
         }
         static Cvec3d()
         {

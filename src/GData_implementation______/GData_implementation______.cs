@@ -1,5 +1,7 @@
 namespace GData_implementation______ {
     public class GData_implementation______ {
+        public static void InitModule() => InitScreenSize();
+
         /// <summary>
         /// Uses the desktop window rectangle, which gives the primary screen size.
         /// </summary>

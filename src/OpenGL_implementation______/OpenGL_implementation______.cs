@@ -11,7 +11,7 @@ namespace OpenGL_implementation______ {
         /// </summary>
         public static System.Collections.Generic.Dictionary<nint, HandleInfo> contexts = new System.Collections.Generic.Dictionary<nint, HandleInfo>();
 
-        public static void Initialize() {
+        public static void InitModule() {
 
         }
     }

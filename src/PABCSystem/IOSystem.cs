@@ -1,8 +1,5 @@
-using MiniZLIB;
 using OpenGL;
-using Prim;
 using OpenGL;
-using PAWork;
 
 using System.IO.Compression;
 

@@ -323,10 +323,10 @@ namespace RData
             }
 
             inp.ek();
-            inp = CFData.CFData.Isept(LD1, LD2);
             // Moves LD2 through the camera point so its intersection with LD1 gives the camera's
             // position along the slope.
             LD2.BLineData(np);
+            inp = CFData.CFData.Isept(LD1, LD2);
 
 
             {

@@ -295,7 +295,7 @@ namespace RData
       var _x_ = new vec2f((float)nCamera.X, (float)nCamera.Y);
     	// The camera position is turned by -rot into the room's own frame, where the floor and
     	// ramp meshes were built unrotated.
-    	_x_ = Rotate(_x_, -rot);
+    	_x_ = _x_.Rotate(-rot);
     	
       // Distance down the room in units of 1500, so y=750 gives h=0, y=-750 gives h=1, y=-5250
       // gives h=4 and y=-6750 gives h=5.
@@ -343,16 +343,16 @@ namespace RData
           {
             res_boards__[1] = W_Rhb;
           }
-        } WallHitBox = Rotate(Arr(res_boards__).ToList(), rot); }
+        } WallHitBox = Arr(res_boards__).ToList().Rotate(rot); }
         
         {
-          Connections.Add(new ConnectionT(0, Rotate(E_Uhb, rot), this, null));
+          Connections.Add(new ConnectionT(0, E_Uhb.Rotate(rot), this, null));
           // The entrance side at y=750 is closed, leaving only the far end of the upper floor as a
           // way on.
           CloseWay(Connections[0]);
         }
         {
-          Connections.Add(new ConnectionT(1, Rotate(E_Dhb, rot), this, null));
+          Connections.Add(new ConnectionT(1, E_Dhb.Rotate(rot), this, null));
         }
         
         {

@@ -86,13 +86,13 @@ namespace RData
       // Хитбоксы выходов
       E_Nhb = new HitBoxT(nDoorW[1], nDoorE[0]);
       // Each exit is registered with the room's rarity as its weight.
-      REData.Segment.AddRandW(E_Nhb.w(), Rarity());
+      Segment.AddRandW(E_Nhb.w(), Rarity());
       E_Ehb = new HitBoxT(eDoorN[1], eDoorS[0]);
-      REData.Segment.AddRandW(E_Ehb.w(), Rarity());
+      Segment.AddRandW(E_Ehb.w(), Rarity());
       E_Shb = new HitBoxT(sDoorE[1], sDoorW[0]);
-      REData.Segment.AddRandW(E_Shb.w(), Rarity());
+      Segment.AddRandW(E_Shb.w(), Rarity());
       E_Whb = new HitBoxT(wDoorS[1], wDoorN[0]);
-      REData.Segment.AddRandW(E_Whb.w(), Rarity());
+      Segment.AddRandW(E_Whb.w(), Rarity());
 
       // The outer square only, used to test placement against existing rooms.
       StMapHB = PABCSystem.Lst(new HitBoxT[] { new(neCorner[0], seCorner[0]), new(seCorner[0], swCorner[0]), new(swCorner[0], nwCorner[0]), new(nwCorner[0], neCorner[0]) });
@@ -105,11 +105,11 @@ namespace RData
       var WS = (sDoorE.nu(sDoorW)).ToVec3dArr();
       var WW = (wDoorS.nu(wDoorN)).ToVec3dArr();
       // Floor texture is 32 pixels per tile, which is 288 x 288 for TW = 9.
-      var fT = TCData.RTG.NextFloor((uint)(32 * TW), (uint)(32 * TW));
-      var wT1 = TCData.RTG.NextWall(128, 128);
-      var wT2 = TCData.RTG.NextWall(128, 128);
-      var wT3 = TCData.RTG.NextWall(128, 128);
-      var wT4 = TCData.RTG.NextWall(128, 128);
+      var fT = RTG.NextFloor((uint)(32 * TW), (uint)(32 * TW));
+      var wT1 = RTG.NextWall(128, 128);
+      var wT2 = RTG.NextWall(128, 128);
+      var wT3 = RTG.NextWall(128, 128);
+      var wT4 = RTG.NextWall(128, 128);
       // Running wall offset passed by ref through every wall-model call, so call order sets each
       // wall's texture offset.
       realnumT cW = default;
@@ -151,7 +151,7 @@ namespace RData
       Pre.ZMax = 0;
       // Candidate exits are listed in N, E, S, W order; the constructor relies on this order to
       // label connections 0..3.
-      return REData.Segment.PreInit(ref Pre, nC.Whose.DangeonIn, nC, new ConnectionT[] { new(0, E_Nhb), new(0, E_Ehb), new(0, E_Shb), new(0, E_Whb) }.ToList(), StMapHB.ToList());
+      return Segment.PreInit(ref Pre, nC.Whose.DangeonIn, nC, new ConnectionT[] { new(0, E_Nhb), new(0, E_Ehb), new(0, E_Shb), new(0, E_Whb) }.ToList(), StMapHB.ToList());
     }
     protected internal Hall() => jj();
     public Hall(ref ConnectionT nC)

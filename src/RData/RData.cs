@@ -1,7 +1,6 @@
 using System;
 using OpenGL;
 using PABCSystem;
-using PAWork;
 
 
 namespace RData

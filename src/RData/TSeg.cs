@@ -53,7 +53,7 @@ internal const double APCP=0.09817477042468103;
 internal const int SPS=1;
 internal static double TW;
 internal static double STWd2;
-public const string Name="CALVONOR.TSeg";
+public const string Name="GA.TSeg";
 public void me()
 {
  }
@@ -105,7 +105,7 @@ Epts1[0]=new vec2f(-Wpts2[1].X,Wpts2[1].Y);
 Epts1[1]=new vec2f(-Wpts2[0].X,Wpts2[0].Y);
 Epts2[0]=new vec2f(-Wpts1[1].X,Wpts1[1].Y);
 Epts2[1]=new vec2f(-Wpts1[0].X,Wpts1[0].Y);
-W_Shb=PTHB(Spts);
+W_Shb=Spts.PTHB();
 W_WChb=new List<CFData.HitBoxT>(1);
 W_EChb=new List<CFData.HitBoxT>(1);
 W_WOhb=new List<CFData.HitBoxT>(2);
@@ -142,7 +142,7 @@ MapPts[0]=Npts[0];
 MapPts[6]=Npts[1];
 // Repeating the first point closes the map outline: 8 points give 7 edges.
 MapPts[7]=MapPts[0];
-StMapHB=Mlt(PTHB(MapPts),0.99f);
+StMapHB=MapPts.PTHB().Mlt(0.99f);
 GData.Tvec3d[] FloorM = new Tvec3d[Spts.Length+2];
 GData.Tvec3d[] FloorW = new Tvec3d[4];
 GData.Tvec3d[] FloorE = new Tvec3d[4];
@@ -155,7 +155,7 @@ Idx=0;
 
 Min=Spts[0];
 Max=Spts[0];
-foreach (var Pt in nu<GData.vec2f>(Spts,Npts))
+foreach (var Pt in Spts.nu(Npts))
 {
  FloorM[Idx]=new Tvec3d(Pt.X,Pt.Y,0.0d,0.0f,0.0f);
  
@@ -175,7 +175,7 @@ foreach (var Pt in nu<GData.vec2f>(Spts,Npts))
 }
 Idx=0;
 
-foreach (var Pt in nu<GData.vec2f>(Wpts1,Wpts2))
+foreach (var Pt in Wpts1.nu(Wpts2))
 {
  FloorW[Idx]=new Tvec3d(Pt.X,Pt.Y,0.0d,0.0f,0.0f);
  
@@ -195,7 +195,7 @@ foreach (var Pt in nu<GData.vec2f>(Wpts1,Wpts2))
 }
 Idx=0;
 
-foreach (var Pt in nu<GData.vec2f>(Epts1,Epts2))
+foreach (var Pt in Epts1.nu(Epts2))
 {
  FloorE[Idx]=new Tvec3d(Pt.X,Pt.Y,0.0d,0.0f,0.0f);
  
@@ -256,7 +256,7 @@ MapDrawObj1=new glCObject(9,0.0f,0.0f,0.0f,0.0f,MapVerts);
 
 public static int Rarity()
 {
-return REData.Segment.StRarity["CALVONOR.TSeg"];
+return REData.Segment.StRarity["GA.TSeg"];
 }
 
 public static bool RarityOk()
@@ -277,7 +277,7 @@ REData.ConnectionT[] Conns = new REData.ConnectionT[3];
 Conns[0]=new REData.ConnectionT(0,E_Whb,null,null);
 Conns[1]=new REData.ConnectionT(0,E_Nhb,null,null);
 Conns[2]=new REData.ConnectionT(0,E_Ehb,null,null);
-return REData.Segment.PreInit(ref Pre,nC.Whose.DangeonIn,nC,Conns.ToList(),Mlt(StMapHB.ToList(),0.99f));
+return REData.Segment.PreInit(ref Pre,nC.Whose.DangeonIn,nC,Conns.ToList(),StMapHB.ToList().Mlt(0.99f));
 }
 
 public TSeg(ref REData.ConnectionT nC)
@@ -286,11 +286,11 @@ me();
 Wc=true;
 Ec=true;
 // The room starts with both arms open: the arc plus the open west and east walls.
-Init(ref Pre,ref nC,nu<CFData.HitBoxT>(nu<CFData.HitBoxT>(W_Shb,W_EOhb),W_WOhb),3,1);
+Init(ref Pre,ref nC,W_Shb.nu(W_EOhb).nu(W_WOhb),3,1);
 Connections[0].lbl=0;
 Connections[1].lbl=1;
 Connections[2].lbl=2;
-DrawObj=nu<glObjectData.glObject>(nu<glObjectData.glObject>(W_WOdo,W_Sdo),W_EOdo);
+DrawObj=W_WOdo.nu(W_Sdo).nu(W_EOdo);
 DrawObj.Add(F_Wdo);
 DrawObj.Add(F_Mdo);
 DrawObj.Add(F_Edo);
@@ -308,7 +308,7 @@ switch (C.lbl)
  {
   // The hit box is moved into room space and unrotated for drawing. The world-space copy goes to
   // collisions.
-  CFData.HitBoxT HB=Rotate(oj(C.HB,new GData.vec2f((float)X,(float)Y)),-rot);
+  CFData.HitBoxT HB=C.HB.oj(new GData.vec2f((float)X,(float)Y)).Rotate(-rot);
   // A one-level (1500 unit) wall quad placed at the connection's height relative to the room.
   DrawObj.Add(new glTObject(7,REData.Segment.WPWTex,new GData.Tvec3d[]
   {
@@ -317,7 +317,7 @@ switch (C.lbl)
    new GData.Tvec3d(HB.p2.X,HB.p2.Y,(C.Z-Z)*1500,1.0f,1.0f),
    new GData.Tvec3d(HB.p1.X,HB.p1.Y,(C.Z-Z)*1500,0.0f,1.0f)
   }));
-  WallHitBox.Add(oj(C.HB,new GData.vec2f((float)X,(float)Y)));
+  WallHitBox.Add(C.HB.oj(new GData.vec2f((float)X,(float)Y)));
   break;
  }
  case 0:
@@ -329,7 +329,7 @@ switch (C.lbl)
    DrawObj.Add(O);
   // Collisions are rebuilt from the static sets. Ec keeps the east state, so closing both arms in
   // either order ends with both closed.
-  WallHitBox=Rotate(nu<CFData.HitBoxT>(nu<CFData.HitBoxT>(W_Shb,Ec ? W_EOhb : W_EChb),W_WChb),rot);
+  WallHitBox=W_Shb.nu(Ec ? W_EOhb : W_EChb).nu(W_WChb).Rotate(rot);
   break;
  case 2:
   Ec=false;
@@ -338,14 +338,14 @@ switch (C.lbl)
    DrawObj.Remove(O);
   foreach (var O in W_ECdo)
    DrawObj.Add(O);
-  WallHitBox=Rotate(nu<CFData.HitBoxT>(nu<CFData.HitBoxT>(W_Shb,W_EChb),Wc ? W_WOhb : W_WChb),rot);
+  WallHitBox=W_Shb.nu(W_EChb).nu(Wc ? W_WOhb : W_WChb).Rotate(rot);
   break;
 }
 }
 
 public override string ClassName()
 {
-return "CALVONOR.TSeg";
+return "GA.TSeg";
 }
 
 protected internal TSeg()
@@ -377,7 +377,7 @@ internal static System.Collections.Generic.List<CFData.HitBoxT> W_Nhb;
 internal static System.Collections.Generic.List<CFData.HitBoxT> StMapHB;
 internal static System.Collections.Generic.List<glObjectData.glObject> StDrawObjs;
 internal static glObjectData.glCObject MapDrawObj1;
-public const string Name="CALVONOR.Treasury";
+public const string Name="GA.Treasury";
 public void mf()
 {
  }
@@ -391,7 +391,7 @@ pts[0]=new vec2f((-TW/2.0f),0.0f);
 pts[1]=new vec2f((-TW/2.0f),(-TW));
 pts[2]=new vec2f((TW/2.0f),(-TW));
 pts[3]=new vec2f((TW/2.0f),0.0f);
-W_Nhb=PTHB(pts);
+W_Nhb=pts.PTHB();
 StMapHB=W_Nhb.ToList();
 StMapHB.Capacity=4;
 // The map outline also needs the south edge to close the square. The walls leave that edge open
@@ -402,12 +402,12 @@ StDrawObjs=HBTDO(0.0d,ref TexOff,WTex,W_Nhb);
 StDrawObjs.Capacity=4;
 StDrawObjs.Add(new glTObject(7,TCData.RTG.NextFloor(128,128),PABCSystem_implementation______.PABCSystem_implementation______.ConvertAll<GData.vec2f, GData.Tvec3d>(pts,new System.Func<GData.vec2f, GData.Tvec3d>(P=>
 new GData.Tvec3d(P.X,P.Y,0.0d,(P.X-pts[0].X)/TW,(P.Y-pts[0].Y)/TW)))));
-MapDrawObj1=new glCObject(7,1.0f,0.84313726f,0.0f,1.0f,ToVec3dArr(pts));
+MapDrawObj1=new glCObject(7,1.0f,0.84313726f,0.0f,1.0f,pts.ToVec3dArr());
 }
 
 public static int Rarity()
 {
-return REData.Segment.StRarity["CALVONOR.Treasury"];
+return REData.Segment.StRarity["GA.Treasury"];
 }
 
 public static bool RarityOk()
@@ -430,7 +430,7 @@ else
  E_Shb=new CFData.HitBoxT(new GData.vec2f((float)w,0.0f),new GData.vec2f((float)(-w),0.0f));
  Pre.ZMin=0;
  Pre.ZMax=0;
- Ok=REData.Segment.PreInit(ref Pre,nC.Whose.DangeonIn,nC,PABCSystem.PABCSystem.Lst<REData.ConnectionT>(new REData.ConnectionT(0,E_Shb,null,null)),0,Mlt(StMapHB.ToList(),0.99f));
+ Ok=REData.Segment.PreInit(ref Pre,nC.Whose.DangeonIn,nC,PABCSystem.PABCSystem.Lst<REData.ConnectionT>(new REData.ConnectionT(0,E_Shb,null,null)),0,StMapHB.ToList().Mlt(0.99f));
 }
 return Ok;
 }
@@ -448,8 +448,8 @@ Walls.Add(new CFData.HitBoxT(new GData.vec2f((float)(-w),0.0f),pts[0]));
 Init(ref Pre,ref nC,Walls,3,1);
 DrawObj=StDrawObjs.ToList();
 DrawObj.Capacity=5;
-DrawObj.Add(new glTObject(Rotate(Walls[3],-rot),WTex));
-DrawObj.Add(new glTObject(Rotate(Walls[4],-rot),WTex));
+DrawObj.Add(new glTObject(Walls[3].Rotate(-rot),WTex));
+DrawObj.Add(new glTObject(Walls[4].Rotate(-rot),WTex));
 MapDrawObj.Add(MapDrawObj1);
 }
 
@@ -469,7 +469,7 @@ if (!Connections.Remove(C))
 
 public override string ClassName()
 {
-return "CALVONOR.Treasury";
+return "GA.Treasury";
 }
 
 protected internal Treasury()
@@ -496,7 +496,7 @@ internal static System.Collections.Generic.List<CFData.HitBoxT> StMapHB;
 internal static glObjectData.glCObject MapDrawObj1;
 internal static glObjectData.glObject F_do;
 internal static System.Collections.Generic.List<glObjectData.glObject> W_do;
-public const string Name="CALVONOR.StairTube";
+public const string Name="GA.StairTube";
 public void mw()
 {
  }
@@ -507,7 +507,7 @@ internal static void Init()
 
 public static int Rarity()
 {
-return REData.Segment.StRarity["CALVONOR.StairTube"];
+return REData.Segment.StRarity["GA.StairTube"];
 }
 
 public static bool RarityOk()
@@ -519,12 +519,12 @@ public static bool PosOk(ref REData.ConnectionT nC)
 {
 Pre.ZMin=0;
 Pre.ZMax=0;
-return REData.Segment.PreInit(ref Pre,nC.Whose.DangeonIn,nC,PABCSystem.PABCSystem.Lst<REData.ConnectionT>(new REData.ConnectionT(0,CFData.HitBoxT.Empty,null,null),new REData.ConnectionT(0,CFData.HitBoxT.Empty,null,null)),0,Mlt(StMapHB.ToList(),0.99f));
+return REData.Segment.PreInit(ref Pre,nC.Whose.DangeonIn,nC,PABCSystem.PABCSystem.Lst<REData.ConnectionT>(new REData.ConnectionT(0,CFData.HitBoxT.Empty,null,null),new REData.ConnectionT(0,CFData.HitBoxT.Empty,null,null)),0,StMapHB.ToList().Mlt(0.99f));
 }
 
 public override string ClassName()
 {
-return "CALVONOR.StairTube";
+return "GA.StairTube";
 }
 
 protected internal StairTube()

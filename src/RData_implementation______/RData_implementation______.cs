@@ -1,12 +1,13 @@
 using OpenGL;
 using PABCSystem;
-using PAWork;
 
 
 namespace RData_implementation______
 {
 	public class RData_implementation______
 	{
+		public static void InitModule() => patch();
+
 		/// <summary>
 		/// Подготовка переменых в REData.REData
 		/// </summary>

@@ -26,6 +26,9 @@ public struct CameraT
 	public void iq()
 	{
 	}
+	public void init()
+	{
+	}
 	/// <summary>
 	/// Writes position with its increments and rotation with its increments to the game log.
 	/// </summary>

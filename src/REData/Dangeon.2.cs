@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OpenGL;
-using ClipperLib;
 using PABCSystem;
 using System.Threading;
 using GData;
@@ -15,7 +14,7 @@ namespace REData
 /// <summary>
 /// Это основной объект подземелья
 /// </summary>
-public class Dangeon
+public partial class Dangeon
 {
 	///<summary>Хранит последний занятый ID</summary>
 	internal ulong idused = 0;
@@ -177,7 +176,7 @@ public class Dangeon
 					double tr = 0;
 					for (int erw=1,wef=3;erw<=wef;erw++)
 					{
-						ConnectionT g = Rand(RoomWait);
+						ConnectionT g = CFData_implementation______.CFData_implementation______.Rand(RoomWait);
 						double er = Abs(g.Whose.X - Seg.X) + Abs(g.Whose.Y - Seg.Y) + Abs(g.Whose.Z - Seg.Z) * VRmlt;
 						if (er>tr)
 						{
@@ -232,6 +231,21 @@ public class Dangeon
 		Regs.Clear();
 		WaitRoomsCreationThread.Abort();
 	}
+	public void Dispose() => destroy();
 	protected internal Dangeon() => il();
+}
+}
+namespace REData
+{
+/// <summary>Строит вход нового подземелья</summary>
+public delegate Segment aw(Dangeon D);
+/// <summary>Подбирает помещение к свободному проходу или null</summary>
+public delegate Segment ax(ref ConnectionT C);
+/// <summary>Матрица карты</summary>
+public static class gl
+{
+	public static void PushMatrix() => OpenGL.OpenGL.glPushMatrix();
+	public static void LoadIdentity() => OpenGL.OpenGL.glLoadIdentity();
+	public static void PopMatrix() => OpenGL.OpenGL.glPopMatrix();
 }
 }

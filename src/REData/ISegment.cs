@@ -1,13 +1,9 @@
 using OpenGL;
-using Prim;
-using PAWork;
 using PABCSystem;
 using System.Collections.Generic;
 using OpenGL;
 using REData;
 using OpenGL;
-using Prim;
-using PAWork;
 using PABCSystem;
 
 namespace REData

@@ -1,8 +1,5 @@
 using OpenGL;
-using MiniZLIB;
-using Prim;
 using PABCSystem;
-using PAWork;
 
 
 
@@ -11,7 +8,7 @@ namespace REData
     /// <summary>
     /// This class has no members.
     /// </summary>
-    public class REData
+    public static partial class REData
 	{
 		static REData()
 		{

@@ -44,7 +44,7 @@ namespace REData
             this.ConTo = ConTo;
             w = (ushort)Round(HB.w());
         }
-        public ConnectionT(short Z, CFData.HitBoxT HB, Segment Whose, Segment ConTo)
+        public ConnectionT(short Z, CFData.HitBoxT HB, Segment Whose = null, Segment ConTo = null)
         {
             this.Z = Z;
             this.HB = HB;

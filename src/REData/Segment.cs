@@ -232,6 +232,23 @@ namespace REData
 		}
 
 		/// <summary>
+		/// Registers this segment in the dungeon: a new id, a place in Rooms and in the list of
+		/// every given cell.
+		/// </summary>
+		protected internal void AddToDangeon(Dangeon D, List<GData.vec3i> regs)
+		{
+			DangeonIn = D;
+			id = ++D.idused;
+			D.Rooms.Add(this);
+			foreach (GData.vec3i reg in regs)
+			{
+				List<Segment> l = D.SegmentsAt(reg);
+				if (!l.Contains(this))
+					l.Add(this);
+			}
+		}
+
+		/// <summary>
 		/// Works out the pose of a candidate piece fitted at CF through its opening CN and fills
 		/// Pre. Returns false when the piece would sit below level 1 or overlap a placed segment.
 		/// Pre.Connections and Pre.MapHitBox are moved in place, so they are not reused after a

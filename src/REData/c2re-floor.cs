@@ -33,6 +33,9 @@ public struct FloorData
 	public void it()
 	{
 	}
+	public void init()
+	{
+	}
 	/// <summary>
 	/// Runs once, before the first use of any static member, so Empty is prepared before it is
 	/// handed out.

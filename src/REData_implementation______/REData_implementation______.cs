@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using OpenGL;
 using PABCSystem;
-using PAWork;
 
 
 
@@ -26,7 +25,7 @@ namespace REData_implementation______
 		public static List<REData.ConnectionT> AddToHB(List<REData.ConnectionT> Self, GData.vec2f d)
 		{
 			for (int i = 0; i <= Self.Count - 1; i++) {
-				Self[i].HB = CFData_implementation______.CFData_implementation______.Add(Self[i].HB, d);
+				Self[i].HB = CFData_implementation______.CFData_implementation______.add(Self[i].HB, d);
 			}
 			return Self;
 		}

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using OpenGL;
-using MiniZLIB;
-using Prim;
 using PABCSystem;
-using PAWork;
 
 
 namespace TCData

@@ -1,8 +1,5 @@
 using OpenGL;
-using MiniZLIB;
-using Prim;
 using PABCSystem;
-using PAWork;
 
 
 namespace TCData_implementation______

@@ -1,5 +1,7 @@
 namespace TData_implementation______ {
     public class TData_implementation______ {
+        public static void InitModule() => LoadLetters();
+
         /// <summary>
         /// Each record is 2 bytes of big-endian character code followed by 12 row bytes, read until
         /// the stream ends; a truncated record makes ReadByte throw.

@@ -3,7 +3,6 @@ using System.Threading;
 using OpenGL;
 using GData;
 using PABCSystem;
-using PAWork;
 
 
 namespace VData

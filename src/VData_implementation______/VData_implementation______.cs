@@ -1,7 +1,6 @@
 using OpenGL;
 using GData;
 using PABCSystem;
-using PAWork;
 
 
 namespace VData_implementation______

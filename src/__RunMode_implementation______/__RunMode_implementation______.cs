@@ -1,6 +1,6 @@
 namespace __RunMode_implementation______ {
     public class __RunMode_implementation______ {
-        public static void Initialize() {
+        public static void InitModule() {
             __InitModule();
         }
         public static void __InitModule() {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OpenGL;
 using PABCSystem;
-using PAWork;
 
 
 namespace glObjectData

@@ -136,6 +136,12 @@ namespace glObjectData
                 glVertex3d(t.X, t.Y, t.Z);
             glEnd();
         }
+        public void hh()
+        {
+        }
+        public void Finalizer()
+        {
+        }
         public glCObject(uint mode, float cr, float cg, float cb, float ca, params vec3d[] pts)
         {
             this.mode = mode;
