@@ -241,11 +241,22 @@ namespace REData
 public delegate Segment aw(Dangeon D);
 /// <summary>Подбирает помещение к свободному проходу или null</summary>
 public delegate Segment ax(ref ConnectionT C);
-/// <summary>Матрица карты</summary>
+/// <summary>
+/// Матрица карты. DrawMap3D keeps its view in the projection matrix, so the map's own moves go to
+/// the model matrix, saved on PushMatrix and given back with the projection mode on PopMatrix.
+/// </summary>
 public static class gl
 {
-	public static void PushMatrix() => OpenGL.OpenGL.glPushMatrix();
+	public static void PushMatrix()
+	{
+		OpenGL.OpenGL.glMatrixMode(OpenGL.OpenGL.GL_MODELVIEW);
+		OpenGL.OpenGL.glPushMatrix();
+	}
 	public static void LoadIdentity() => OpenGL.OpenGL.glLoadIdentity();
-	public static void PopMatrix() => OpenGL.OpenGL.glPopMatrix();
+	public static void PopMatrix()
+	{
+		OpenGL.OpenGL.glPopMatrix();
+		OpenGL.OpenGL.glMatrixMode(OpenGL.OpenGL.GL_PROJECTION);
+	}
 }
 }
