@@ -33,8 +33,8 @@ public struct HitBoxT
 	public double rot() => CFData.ArcTg(p2.X - p1.X, p2.Y - p1.Y);
 	public vec2f Senter() => (p1 + p2) / 2f;
 	public HitBoxT Reverse() => new HitBoxT(p2, p1);
-	public static HitBoxT operator +(HitBoxT HB, vec2f d) => new HitBoxT(HB.p1 + d, HB.p2 + d);
-	public static HitBoxT operator -(HitBoxT HB, vec2f d) => new HitBoxT(HB.p1 - d, HB.p2 - d);
+	public static HitBoxT operator +(HitBoxT HB, vec2f d) => CFData_implementation______.CFData_implementation______.add(HB, d);
+	public static HitBoxT operator -(HitBoxT HB, vec2f d) => CFData_implementation______.CFData_implementation______.oj(HB, d);
 }
 /// <summary>
 /// Прямая y = a·x + b, или x = a·y + b при XYSwaped (круче 45°), так что |a| не больше 1.

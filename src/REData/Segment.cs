@@ -240,12 +240,8 @@ namespace REData
 			DangeonIn = D;
 			id = ++D.idused;
 			D.Rooms.Add(this);
-			foreach (GData.vec3i reg in regs)
-			{
-				List<Segment> l = D.SegmentsAt(reg);
-				if (!l.Contains(this))
-					l.Add(this);
-			}
+			foreach (GData.vec3i reg in regs.Distinct())
+				D.SegmentsAt(reg).Add(this);
 		}
 
 		/// <summary>
