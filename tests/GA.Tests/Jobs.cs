@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -8,6 +9,7 @@ using GData;
 using REData;
 using Xunit;
 using CFData_implementation______;
+using Keys = System.Windows.Forms.Keys;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -32,6 +34,67 @@ namespace GA.Tests
 				Thread.Sleep(50);
 			return ok();
 		}
+		/// <summary>GA.exe started in a new folder, as a user starts it, on the X display or with none</summary>
+		public static Process Run(out string dir, bool display = true)
+		{
+			dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ga-start-" + Guid.NewGuid())).FullName;
+			var start = new ProcessStartInfo("mono", "\"" + typeof(Program).Assembly.Location + "\"") { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true };
+			if (!display)
+				start.EnvironmentVariables.Remove("DISPLAY");
+			return Process.Start(start);
+		}
+		static string XWinInfo(string args) => Process.Start(new ProcessStartInfo("xwininfo", args) { UseShellExecute = false, RedirectStandardOutput = true }).StandardOutput.ReadToEnd();
+		/// <summary>A window of the screen's size is shown; the tests' own window never is</summary>
+		public static bool WindowShown() => Until(() => XWinInfo("-root -tree").Split('\n').Where(l => l.Contains(GData.GData.WW + "x" + GData.GData.WH + "+")).Any(l => XWinInfo("-id " + l.Trim().Split(' ')[0]).Contains("IsViewable")), 30);
+
+		static readonly BlockingCollection<Action> onWindow = new BlockingCollection<Action>();
+		static Thread window;
+		/// <summary>
+		/// Runs the action on the thread of a window made as Program.Init makes it, with its GL
+		/// context current there. No message loop runs, so frames run only when a test asks.
+		/// </summary>
+		public static void OnWindow(Action a)
+		{
+			lock (onWindow)
+				if (window == null)
+				{
+					Start();
+					window = new Thread(() =>
+					{
+						GData.GData.MF = new MyFormType(0, 0, GData.GData.WW, GData.GData.WH, 15, Program.FormInit, Program.Redrawing);
+						foreach (var job in onWindow.GetConsumingEnumerable())
+							job();
+					}) { IsBackground = true };
+					window.Start();
+				}
+			Exception error = null;
+			using (var done = new ManualResetEventSlim())
+			{
+				onWindow.Add(() => { try { a(); } catch (Exception e) { error = e; } done.Set(); });
+				done.Wait();
+			}
+			if (error != null)
+				throw new Exception("on the window's thread", error);
+		}
+		/// <summary>Frames by Program.Redrawing until ok holds, for the given seconds at most</summary>
+		public static bool Frames(Func<bool> ok, int seconds)
+		{
+			OnWindow(() => Until(() => { Program.Redrawing(); return ok(); }, seconds));
+			return ok();
+		}
+		/// <summary>A game started as the menu's first button starts it, run until its dungeon grows past the entrance</summary>
+		public static Dangeon Play()
+		{
+			OnWindow(() => Program.SwapMode(1));
+			Assert.True(Frames(() => VData.VData.PlayerDangeon.Rooms.Count > 1, 30));
+			return VData.VData.PlayerDangeon;
+		}
+		/// <summary>The key pressed and let go; keybd_event returns once the key state shows it</summary>
+		public static void Tap(Keys k)
+		{
+			CFData.CFData.keybd_event((byte)k, 0, 0, 0);
+			CFData.CFData.keybd_event((byte)k, 0, 2, 0);
+		}
 	}
 
 	public class Jobs
@@ -39,14 +102,11 @@ namespace GA.Tests
 		[Fact]
 		public void StartOpensTheWindowAndWritesTheLog()
 		{
-			var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ga-start-" + Guid.NewGuid())).FullName;
-			var exe = typeof(Program).Assembly.Location;
-			var p = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true });
+			var p = World.Run(out var dir);
 			try
 			{
-
 				World.Start();
-				Assert.True(World.Until(() => Process.Start(new ProcessStartInfo("xwininfo", "-root -tree") { UseShellExecute = false, RedirectStandardOutput = true }).StandardOutput.ReadToEnd().Contains(GData.GData.WW + "x" + GData.GData.WH + "+"), 30), "no window of the screen's size");
+				Assert.True(World.WindowShown(), "no window of the screen's size");
 				Thread.Sleep(2000);
 				Assert.False(p.HasExited);
 				var log = File.ReadAllLines(Path.Combine(dir, "Log.txt"));
@@ -118,6 +178,93 @@ namespace GA.Tests
 			{
 				CFData.CFData.GM = 0;
 			}
+		}
+
+		[Fact]
+		public void TabOpensTheMapAndTabAgainClosesIt()
+		{
+			World.Play();
+			try
+			{
+				World.Tap(Keys.Tab);
+				Assert.True(World.Frames(() => CFData.CFData.MM == 1, 10));
+				World.Tap(Keys.Tab);
+				Assert.True(World.Frames(() => CFData.CFData.MM == 0, 10));
+			}
+			finally
+			{
+				World.OnWindow(() => Program.SwapMode(0));
+			}
+		}
+
+		[Fact]
+		public void EscapeGoesBackToTheMenuAndDestroysTheDungeon()
+		{
+			var d = World.Play();
+			CFData.CFData.keybd_event((byte)Keys.Escape, 0, 0, 0);
+			try
+			{
+				Assert.True(World.Frames(() => CFData.CFData.GM == 0, 10));
+			}
+			finally
+			{
+				CFData.CFData.keybd_event((byte)Keys.Escape, 0, 2, 0);
+			}
+			Assert.True(d.WaitRoomsCreationThread.Join(5000));
+			Assert.Empty(d.Rooms);
+			Assert.Empty(d.RoomWait);
+		}
+
+		[Fact]
+		public void CtrlAltEscEndsTheProgram()
+		{
+			var p = World.Run(out _);
+			var chord = new[] { Keys.ControlKey, Keys.Menu, Keys.Escape };
+			try
+			{
+				Assert.True(World.WindowShown());
+				foreach (var k in chord)
+					CFData.CFData.keybd_event((byte)k, 0, 0, 0);
+				Assert.True(p.WaitForExit(10000));
+			}
+			finally
+			{
+				foreach (var k in chord.Reverse())
+					CFData.CFData.keybd_event((byte)k, 0, 2, 0);
+				if (!p.HasExited)
+					p.Kill();
+			}
+		}
+
+		[Fact]
+		public void DisplayKeysToggleTheirModesAndNoClippingWalksThroughWalls()
+		{
+			foreach (var (key, on) in new (Keys, Func<bool>)[] { (Keys.F9, () => CFData.CFData.LHShow), (Keys.F10, () => CFData.CFData.ShowNewRooms), (Keys.F11, () => CFData.CFData.PlayerNotClipping) })
+			{
+				World.Tap(key);
+				Assert.True(World.Frames(on, 5), key + " on");
+				if (key == Keys.F11)
+				{
+					// The walk that the entrance's open way stops in the movement test goes on past it.
+					World.Quiet(out var e);
+					VData.VData.Camera = new CameraT { PlayerRoom = e, RotX = -e.rot };
+					CFData.CFData.GM = 1;
+					for (int i = 0; i < 1000; i++)
+						CameraTracking.Tick(k => Held(k, Keys.W), new vec2i());
+					CFData.CFData.GM = 0;
+					Assert.True(Local(e).Y < -6750 - VData.VData.PlayerR);
+				}
+				World.Tap(key);
+				Assert.True(World.Frames(() => !on(), 5), key + " off");
+			}
+		}
+
+		[Fact]
+		public void WithNoDisplayTheStartErrorGoesToErrorsTxt()
+		{
+			var p = World.Run(out var dir, display: false);
+			Assert.True(p.WaitForExit(30000));
+			Assert.Contains(File.ReadAllLines(Path.Combine(dir, "Errors.txt")), l => l.Contains("Initialization:"));
 		}
 
 		[Fact]
