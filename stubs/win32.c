@@ -9,8 +9,9 @@
  *   gcc -shared -fPIC -O2 -o libwin32stub.so stubs/win32.c \
  *       -lX11 -lXi -lXtst -lGL -ldl -lpthread
  *
- * Handles are 32-bit on the C# side: a window id is its own HWND and HDC,
- * pixel formats, GL contexts and libraries are 1-based indexes into tables.
+ * Handles are 32-bit on the C# side (a library's is pointer-sized): a window
+ * id is its own HWND and HDC, pixel formats, GL contexts and libraries are
+ * 1-based indexes into tables.
  */
 #include <X11/Xlib.h>
 #include <X11/XKBlib.h>
@@ -374,11 +375,11 @@ unsigned int SwapBuffers(unsigned int hdc)
 /* ---- kernel32 ---- */
 
 /* The Windows GL libraries are served by Mesa; other names load as given. */
-unsigned int LoadLibrary(const char *name)
+uintptr_t LoadLibrary(const char *name)
 {
     const char *path = name;
     void *h;
-    unsigned int id = 0;
+    uintptr_t id = 0;
     if (!name) return 0;
     if (!strcasecmp(name, "opengl32.dll") || !strcasecmp(name, "opengl32")) path = "libGL.so.1";
     else if (!strcasecmp(name, "glu32.dll") || !strcasecmp(name, "glu32")) path = "libGLU.so.1";

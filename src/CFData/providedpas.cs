@@ -319,9 +319,10 @@ public static byte [] GetPerlinNoisePaternBytes1(ushort DetLvl, uint w, uint h, 
 		// over 3 levels, Range is 1.75.
 		Range = Range + Amp;
 		Amp = Amp / Step;
-		// Each octave halves amplitude and doubles frequency with the default Step, but Noised is
-		// computed once above, so the grid spacing does not change.
+		// Each octave halves amplitude and doubles frequency with the default Step, so the next
+		// grid is Step times finer.
 		Frq *= Step;
+		Noised = (float)Frq / (float)Min(w, h);
 	}
 	Result = new byte[(uint)(w * h) * 3];
 	int k = 0;

@@ -426,9 +426,12 @@ namespace PABCSystem
 			{
 				System.Text.StringBuilder sb = new System.Text.StringBuilder();
 				char ch = read_symbol();
-				if (ch != '\r' && ch != '\n')
+				if (ch != '\r' && ch != '\n' && ch != char.MaxValue)
+				{
 					sb.Append(ch);
-				while (!(ch == '\r' || ch == '\n'))
+					ch = (char)peek();
+				}
+				while (!(ch == '\r' || ch == '\n' || ch == char.MaxValue))
 				{
 					ch = (char)read_symbol();
 					sb.Append(ch);
@@ -439,10 +442,10 @@ namespace PABCSystem
 			}
 			System.Text.StringBuilder sb_ = new System.Text.StringBuilder();
 			char ch_ = (char)peek();
-			// Reads up to the line break but leaves the break itself in the lookahead. On an empty
-			// line nothing is consumed and "" is returned, so a following readln is needed to move
-			// on.
-			while (!(ch_ == '\r' || ch_ == '\n'))
+			// Reads up to the line break or the end of input but leaves the break itself in the
+			// lookahead. On an empty line nothing is consumed and "" is returned, so a following
+			// readln is needed to move on.
+			while (!(ch_ == '\r' || ch_ == '\n' || ch_ == char.MaxValue))
 			{
 				ch_ = read_symbol();
 				if (ch_ != '\r' && ch_ != '\n')

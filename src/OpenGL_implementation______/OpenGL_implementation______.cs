@@ -1,7 +1,7 @@
 namespace OpenGL_implementation______ {
     public class OpenGL_implementation______ {
         [System.Runtime.InteropServices.DllImport("kernel32.dll", EntryPoint = "LoadLibrary", CharSet = System.Runtime.InteropServices.CharSet.Ansi)]
-        public static extern uint LoadLibrary(string s);
+        public static extern nint LoadLibrary(string s);
 
         [System.Runtime.InteropServices.DllImport("gdi32.dll", EntryPoint = "SetPixelFormat", CharSet = System.Runtime.InteropServices.CharSet.Ansi)]
         public static extern unsafe uint _SetPixelFormat(uint _hdc, int iPixelFormat, OpenGL.PIXELFORMATDESCRIPTOR* ppfd);

@@ -236,7 +236,7 @@ namespace PABCSystem
 
         /// <summary>
         /// Replaces every key by its string form cut to at most len characters; shorter strings are
-        /// kept whole.
+        /// kept whole, and strings that become equal are kept once.
         /// </summary>
         public void Clip(int len)
         {
@@ -247,10 +247,10 @@ namespace PABCSystem
                 if (s.Length > len)
                 {
                     string ss = s.Substring(0, len);
-                    new_ht.Add(ss, ss);
+                    new_ht[ss] = ss;
                 }
                 else
-                    new_ht.Add(s, s);
+                    new_ht[s] = s;
             }
             ht = new_ht;
         }

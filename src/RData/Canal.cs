@@ -80,14 +80,14 @@ namespace RData
 
             List<Segment> Mrs = new List<Segment>();
             List<ConnectionT> Mr = new List<ConnectionT>();
-            // Scans the 3x3 block of regions around the far end, on level dZ, for free connections
-            // of other segments.
+            // Scans the 3x3 block of regions around the far end, dZ levels from the connection's,
+            // for free connections of other segments.
             foreach (int x in PABCSystem.PABCSystem.Bw(-1, 1))
             {
                 foreach (int y in PABCSystem.PABCSystem.Bw(-1, 1))
                 {
                     r.ei();
-                    r = new vec3i(PABCSystem.PABCSystem.Round(Lx / (UInt32)(D.RegW)) + x, PABCSystem.PABCSystem.Round(Ly / (UInt32)(D.RegW)) + y, dZ);
+                    r = new vec3i(PABCSystem.PABCSystem.Round(Lx / (UInt32)(D.RegW)) + x, PABCSystem.PABCSystem.Round(Ly / (UInt32)(D.RegW)) + y, nC.Z + dZ);
                     if (!D.Regs.ContainsKey(r))
                         continue;
                     foreach (Segment s in D.Regs[r])
@@ -241,9 +241,8 @@ namespace RData
 
             {
                 // Texture U advances once per CL/2 of wall length, so the texture does not stretch
-                // with channel length; the east wall reuses W lengths, matching when both walls
-                // are equally long.
-                Double LAp = W[0].w() / (CL/2), LBp = W[1].w() / (CL/2), LCp = LAp+LBp + W[2].w() / (CL/2);
+                // with channel length.
+                Double LAp = E[0].w() / (CL/2), LBp = E[1].w() / (CL/2), LCp = LAp+LBp + E[2].w() / (CL/2);
                 DrawObj.Add(new glTObject(8, TCData.RTG.NextWall(TexW, TexW),
                     new Tvec3d((Double)Epr[0].X, (Double)Epr[0].Y, -CL/2 + nZ*CL, 0, 0), 
                     new Tvec3d((Double)Epr[0].X, (Double)Epr[0].Y, 0 + nZ*CL, 0, 1),

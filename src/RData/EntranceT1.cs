@@ -371,6 +371,13 @@ namespace RData
           }
         }
         
+        {
+          // The side walls, one texture across each whole wall.
+          var tex = RTG.NextWall(128,128);
+          DrawObj.Add(new glTObject(9u, tex,W_Lpts));
+          DrawObj.Add(new glTObject(9u, tex,W_Rpts));
+        }
+        
         MapDrawObj.Add(MapDrawObj1);
         
         // Runs after both connections are added so that every exit is queued.

@@ -250,8 +250,8 @@ W_Sdo=HBTDO(TexStart,ref TexEnd,WallTex,W_Shb);
 TexStart=TexEnd;
 W_WCdo=HBTDOReverse(TexStart,ref TexEnd,WallTex,W_WChb);
 W_WOdo=HBTDOReverse(TexStart,ref TexEnd,WallTex,W_WOhb);
-GData.vec3d[] MapVerts = new GData.vec3d[0];
-MapDrawObj1=new glCObject(9,0.0f,0.0f,0.0f,0.0f,MapVerts);
+GData.vec3d[] MapVerts = MapPts.ToVec3dArr();
+MapDrawObj1=new glCObject(9,0.5f,0.5f,0.5f,1.0f,MapVerts);
 }
 
 public static int Rarity()

@@ -217,6 +217,7 @@ namespace REData
 			Entities = new List<Entity>();
 			PlayerSeen = false;
 			CFData_implementation______.CFData_implementation______.Rotate(MapHitBox, (double)rot);
+			CFData_implementation______.CFData_implementation______.AddToHB(MapHitBox, new GData.vec2f((float)X, (float)Y));
 
 			List<GData.vec2i> points = new List<GData.vec2i>();
 			foreach (CFData.HitBoxT hitBox in MapHitBox)

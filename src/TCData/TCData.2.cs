@@ -55,7 +55,7 @@ namespace TCData
 						0.0f
 						));
             }
-			float mx = float.PositiveInfinity;
+			float mx = 0;
 			for (uint x = 0; x <= w - 1; x++) {
 				for (uint y = 0; y <= h - 1; y++) {
 					GData.Cvec3d max = new GData.Cvec3d();
@@ -76,9 +76,9 @@ namespace TCData
 							patternF[cur] = time;
 							max = cpt;
 						}
-						// mx holds the smallest value seen and is used below to normalise the
+						// mx holds the largest value seen and is used below to normalise the
 						// bytes.
-						if (patternF[cur] < mx) {
+						if (patternF[cur] > mx) {
 							mx = patternF[cur];
                         }
 						patternF[cur + 2] = patternF[cur] * max.cb;
@@ -88,8 +88,7 @@ namespace TCData
 				}
 			}
 			for (int i = 0; i <= patternF.Length - 1; i++) {
-				// Values are scaled against the minimum, so most bytes are far above 255 before
-				// the cast.
+				// Values are scaled against the maximum, so every byte stays within 0..255.
 				pattern[i] = (byte)PABCSystem.PABCSystem.Round(patternF[i] / mx * 255);
 			}
 			GData.GData.Log( new object[]{Tuple.Create<uint, uint>(w, h), DateTime.Now - now });

@@ -7,7 +7,7 @@ namespace TData_implementation______ {
         /// the stream ends; a truncated record makes ReadByte throw.
         /// </summary>
         public static void LoadLetters() {
-            System.IO.BinaryReader bRead = new System.IO.BinaryReader(PABCSystem.PABCSystem.GetResourceStream("TData.dll"));
+            using System.IO.BinaryReader bRead = new System.IO.BinaryReader(PABCSystem.PABCSystem.GetResourceStream("TData.dll"));
             while (true) {
                 if (bRead.BaseStream.Position == bRead.BaseStream.Length) { break; }
                 // The high byte is read first, e.g. bytes 0x00,0x41 give 'A'.

@@ -22,6 +22,7 @@ namespace glObjectData
             foreach (CFData.HitBoxT item in HBs)
             {
                 hit = item;
+                w1 = w0 + hit.w();
                 GData.Tvec3d[] p = new GData.Tvec3d[4];
                 // Texture u is the running distance along the wall divided by 750, so it matches
                 // the wall height. A box 375 long spans u from 0 to 0.5.
@@ -33,7 +34,6 @@ namespace glObjectData
 				// Each quad starts where the previous one ended, so the texture runs on without a
 				// seam.
 				w0 = w1;
-				w1 += hit.w();
             }
 			return li;
 		}
@@ -49,6 +49,7 @@ namespace glObjectData
             foreach (CFData.HitBoxT item in HBs)
             {
                 hit = item;
+                w1 = w0 - hit.w();
                 GData.Tvec3d[] p = new GData.Tvec3d[4];
                 p[0] = new GData.Tvec3d(hit.p1.X, hit.p1.Y, -750.0, (float)(w1 / 750.0), 1.0f);
 				p[1] = new GData.Tvec3d(hit.p2.X, hit.p2.Y, -750.0, (float)(w0 / 750.0), 1.0f);
@@ -56,7 +57,6 @@ namespace glObjectData
 				p[3] = new GData.Tvec3d(hit.p1.X, hit.p1.Y, 0.0, (float)(w1 / 750.0), 0.0f);
 				li.Add(new glTObject(4 | 1 | 2, Tex, p));
 				w0 = w1;
-				w1 -= hit.w();
 			}
 			return li;
 		}

@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using GData;
 using REData;
 using Xunit;
@@ -153,6 +154,9 @@ namespace GA.Tests
 		public void WalkingForwardUpTheRampAgainstAWallAndIntoTheNextRoom()
 		{
 			var d = World.Quiet(out var e);
+			// The side walls that hold the player are drawn, each standing in its own plane x = ±750.
+			var walls = e.DrawObj.OfType<glObjectData.glTObject>().Where(o => o.pts.Select(p => p.X).Distinct().Count() == 1);
+			Assert.Equal(new[] { -750.0, 750.0 }, walls.Select(o => o.pts.First().X).OrderBy(x => x));
 			VData.VData.Camera = new CameraT { PlayerRoom = e, RotX = -e.rot };
 			CFData.CFData.GM = 1;
 			try
@@ -277,6 +281,11 @@ namespace GA.Tests
 			var b1 = CFData.CFData.GetPerlinNoisePaternBytes1(2, 16, 8, 0.5f, 0.5f, 0.5f, 0.2f, 0.2f, 0.2f, 4, 1);
 			Assert.Equal(16 * 8 * 3, b1.Length);
 			Assert.True(b1.Distinct().Count() > 3);
+			// With Frq 1 the first octave is one cell across, so each row alone would be straight;
+			// the second octave's grid is twice as fine and bends rows at its middle knot.
+			var oct = CFData.CFData.GetPerlinNoisePaternBytes1(2, 64, 64, 0.5f, 0.5f, 0.5f, 0.4f, 0.4f, 0.4f, 1, 1);
+			Func<int, int, int, int> at = (i, j, c) => oct[(i + j * 64) * 3 + c];
+			Assert.Contains(Enumerable.Range(0, 64 * 3), r => Math.Abs(at(32, r / 3, r % 3) - (at(0, r / 3, r % 3) + (at(63, r / 3, r % 3) - at(0, r / 3, r % 3)) * 32 / 63.0)) > 3);
 			var f = TCData.TCData.GetStFloorTex(16, 8);
 			Assert.Equal(16 * 8 * 3, f.data.Length);
 			Assert.True(f.data.Distinct().Count() > 3);
@@ -298,12 +307,20 @@ namespace GA.Tests
 			Assert.True(s.Contains(4) && s.Contains(9) && s.Contains((byte)5));
 			Assert.False(s.Contains(6));
 			Assert.Equal("[1,3,4,5,9]", s.ToString());
+			// Cut to two characters, "abc" and "abd" become one element.
+			var cut = new PABCSystem.TypedSet(2);
+			cut.IncludeElement("abc");
+			cut.IncludeElement("abd");
+			cut.Clip();
+			Assert.True(cut.Contains("ab"));
 
 			var oldIn = Console.In;
 			var oldIo = PABCSystem.PABCSystem.CurrentIOSystem;
 			try
 			{
-				Console.SetIn(new StringReader("12 3.5\nhello world\n"));
+				// Readying the console resets Mono's Console.In, so it comes before the input is set.
+				PABCSystem_implementation______.PABCSystem_implementation______.AllocConsole();
+				Console.SetIn(new StringReader("12 3.5\nhello world\nlast"));
 				var io = new PABCSystem.IOStandardSystem();
 				PABCSystem.PABCSystem.CurrentIOSystem = io;
 				int i = 0; double x = 0; string line = null;
@@ -314,6 +331,10 @@ namespace GA.Tests
 				Assert.Equal(12, i);
 				Assert.Equal(3.5, x);
 				Assert.Equal("hello world", line);
+				// The last line ends with the input, not with a line break.
+				io.readln();
+				Assert.True(Task.Run(() => io.read(ref line)).Wait(5000));
+				Assert.Equal("last", line);
 			}
 			finally
 			{

@@ -114,6 +114,37 @@ namespace GA.Tests
 		}
 
 		[Fact]
+		public void WallStripsRunTheTextureOnFromBoxToBox()
+		{
+			var boxes = new List<HitBoxT> { new HitBoxT(V(0, 0), V(750, 0)), new HitBoxT(V(750, 0), V(750, 1500)) };
+			double end = 0;
+			var strip = global::glObjectData.glObjectData.HBTDO(0, ref end, null, boxes);
+			Assert.Equal(2250, end, 3);
+			Assert.Equal(new[] { 1f, 3f, 3f, 1f }, ((global::glObjectData.glTObject)strip[1]).pts.Select(p => p.TX));
+			// The reverse strip counts down over the boxes taken from the last.
+			strip = global::glObjectData.glObjectData.HBTDOReverse(0, ref end, null, boxes);
+			Assert.Equal(-2250, end, 3);
+			Assert.Equal(new[] { -3f, -2f, -2f, -3f }, ((global::glObjectData.glTObject)strip[1]).pts.Select(p => p.TX));
+		}
+
+		[Fact]
+		public void ChannelSlopeHeightFollowsTheCamera()
+		{
+			World.Quiet(out var e);
+			var way = e.Connections.Single();
+			// A channel one level up, from the entrance's way on.
+			for (int i = 0; i < 1000 && !(RData.Canal.PosOk(ref way) && RData.Canal.dZ == 1); i++)
+				;
+			Assert.Equal(1, RData.Canal.dZ);
+			var k = new RData.Canal(ref way);
+			foreach (var t in new[] { 0.25f, 0.75f })
+			{
+				var q = k.p1 + (k.p2 - k.p1) * t;
+				Assert.InRange(k.GetFloor(new CameraT { X = q.X, Y = q.Y }).slope.b, t * 1500 - 1, t * 1500 + 1);
+			}
+		}
+
+		[Fact]
 		public void MatrixTakesAVectorIntoItsRows()
 		{
 			var m = new mtx3x3f();
