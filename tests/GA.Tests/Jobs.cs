@@ -284,8 +284,9 @@ namespace GA.Tests
 			// With Frq 1 the first octave is one cell across, so each row alone would be straight;
 			// the second octave's grid is twice as fine and bends rows at its middle knot.
 			var oct = CFData.CFData.GetPerlinNoisePaternBytes1(2, 64, 64, 0.5f, 0.5f, 0.5f, 0.4f, 0.4f, 0.4f, 1, 1);
-			Func<int, int, int, int> at = (i, j, c) => oct[(i + j * 64) * 3 + c];
-			Assert.Contains(Enumerable.Range(0, 64 * 3), r => Math.Abs(at(32, r / 3, r % 3) - (at(0, r / 3, r % 3) + (at(63, r / 3, r % 3) - at(0, r / 3, r % 3)) * 32 / 63.0)) > 3);
+			// at(i, r): pixel i of row r / 3 in channel r % 3.
+			Func<int, int, int> at = (i, r) => oct[(i + r / 3 * 64) * 3 + r % 3];
+			Assert.Contains(Enumerable.Range(0, 64 * 3), r => Math.Abs(at(32, r) - (at(0, r) + (at(63, r) - at(0, r)) * 32 / 63.0)) > 3);
 			var f = TCData.TCData.GetStFloorTex(16, 8);
 			Assert.Equal(16 * 8 * 3, f.data.Length);
 			Assert.True(f.data.Distinct().Count() > 3);

@@ -133,9 +133,10 @@ namespace GA.Tests
 			World.Quiet(out var e);
 			var way = e.Connections.Single();
 			// A channel one level up, from the entrance's way on.
-			for (int i = 0; i < 1000 && !(RData.Canal.PosOk(ref way) && RData.Canal.dZ == 1); i++)
-				;
-			Assert.Equal(1, RData.Canal.dZ);
+			bool placed = false;
+			for (int i = 0; i < 1000 && !placed; i++)
+				placed = RData.Canal.PosOk(ref way) && RData.Canal.dZ == 1;
+			Assert.True(placed);
 			var k = new RData.Canal(ref way);
 			foreach (var t in new[] { 0.25f, 0.75f })
 			{
