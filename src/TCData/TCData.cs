@@ -1,162 +1,197 @@
 using System;
 using System.Collections.Generic;
-using System.Windows.Forms;
-using System.Runtime.CompilerServices;
+using OpenGL;
 using PABCSystem;
-using static PABCSystem.PABCSystem;
 
-using GData;
 
 namespace TCData
 {
-    /// <summary>
-    /// One crack decal placed at a random point on an nw by nh wall, with a random rotation between
-    /// 0 and pi. pts holds a rectangle of half-size z2 by z1 with z2 in 10..29 and z1 in 3..9,
-    /// followed by a centre line.
-    /// </summary>
-    public class WallCrack
-    {
-        internal GData.vec2f[] pts;
-        internal GData.vec2f[] rpts;
-        internal float X, Y;
-        internal float rot;
+    public class TCData
+	{
+		public static int CM1 = 3;
 
-        internal WallCrack(uint nw, uint nh)
-        {
-            X = PABCSystem.PABCSystem.Random((int)nw);
-            Y = PABCSystem.PABCSystem.Random((int)nh);
+		public static int CM2 = 2;
 
-            var z1 = 3 + PABCSystem.PABCSystem.Random(7);
-            var z2 = 10 + PABCSystem.PABCSystem.Random(20);
+		public static CFData.SavedImage WallTexPart;
 
-            pts = new GData.vec2f[6]
-            {
-                new GData.vec2f(z2, z1),
-                new GData.vec2f(-z2, z1),
-                new GData.vec2f(-z2, -z1),
-                new GData.vec2f(z2, -z1),
-                new GData.vec2f(-z2, 0),
-                new GData.vec2f(z2, 0),
-            };
+		public const int SrMRad = 30;
 
-            rot = (float)(PABCSystem.PABCSystem.Random() * Math.PI);
-        }
+		public const int MRad = 20;
 
-        internal static List<WallCrack> GetCracksList(uint nw, uint nh)
-        {
-            // About one crack per 4000 square units, scaled up by a random factor. For example,
-            // 400x100 gives 40000 * 0.00025 = 10 cracks, about 10 to 11 after scaling. Capacity is
-            // used as the loop count.
-            var tt = new List<WallCrack>(Round((nw * nh) * 0.00025 * (1 + CFData.CFData.Rand(0.1))));
-            for (int i = 1; i <= tt.Capacity; ++i)
-                tt.Add(new WallCrack(nw, nh));
-            return tt;
-        }
-    }
-    /// <summary>
-    /// Caches generated wall and floor textures keyed by size, so each size is generated once and
-    /// then reused.
-    /// </summary>
-    public static class RTG
-    {
-        internal static Dictionary<Tuple<uint, uint>, List<Texture>> Walls = new Dictionary<Tuple<uint, uint>, List<Texture>>();
-        internal static Dictionary<Tuple<uint, uint>, List<Texture>> Floors = new Dictionary<Tuple<uint, uint>, List<Texture>>();
-        public static Dictionary<Tuple<uint, uint>, List<Texture>> ow
-        {
-            get
-            {
-                return Walls;
-            }
+		public const int MaxMRad = 50;
 
-            set
-            {
-                Walls = value;
-            }
-        }
-        public static Dictionary<Tuple<uint, uint>, List<Texture>> ox
-        {
-            get
-            {
-                return Floors;
-            }
-
-            set
-            {
-                Floors = value;
-            }
-        }
-        public static ushort TCTC = 0;
-        internal const int TexSamples = 1;
-
-        /// <summary>
-        /// On a cache miss, the empty list is added to the cache before the generator thread
-        /// starts. This method then waits until the thread puts in the first texture. The wait has
-        /// no timeout, so if the thread never adds one, the caller blocks forever.
-        /// </summary>
-        public static Texture NextWall(uint w, uint h)
-        {
-            Texture tex = null;
-            var key = new Wall(w, h);
-            var key1 = Tuple.Create(key.w, key.h);
+		public static GData.Texture GetStFloorTex(uint w, uint h)
+		{
+			GData.Texture result = default(GData.Texture);
             try
             {
-                // Picks a random texture from the cached list for this size. A missing key lands
-                // in the catch below.
-                tex = CFData_implementation______.CFData_implementation______.Rand(Walls[key1]);
+                result = new GData.Texture((ushort)w, (ushort)h, CFData.CFData.GetPerlinNoisePaternBytes2(w, h, 0.5f, 0.5f, 0.5f, (float)(0.005 * CM2), (float)(0.02 * CM2), (float)(0.04 * CM2), 0.1f, 3, 0.5f), false, true, false, false);
             }
-            catch (KeyNotFoundException)
+            catch (Exception ex)
             {
-                var tctc = new OldTCWall()
-                {
-                    key = key
-                };
-                Walls.Add(key1, new List<Texture>(TexSamples));
-                tctc.WW = Walls[key1];
-                tctc.lt = TexSamples;
-                tctc.tr = new System.Threading.Thread(tctc.SetTex);
-                tctc.tr.Start();
-                while (tctc.WW.Count == 0)
-                    Sleep(10);
-                tex = tctc.WW[0];
+				GData.GData.SaveError(new object[] { "GetStFloorTex:", ex });
             }
-            catch (Exception er)
-            {
-                GData.GData.SaveError("RandTexGenerator.NextFloor:", er);
+			return result;
+		}
+   
+        
+		public static GData.Texture GetStWallTex_test1(uint w, uint h)
+		{
+			DateTime now = DateTime.Now;
+			byte[] pattern = new byte[w * h * 3L];
+			float[] patternF = new float[w * h * 3L];
+			// The count derived from the area is overwritten next, so only one seed point is used.
+			int count = PABCSystem.PABCSystem.Round(w * h / 40.0);
+			count = 1;
+			List<GData.Cvec3d> li = new List<GData.Cvec3d>(count);
+			for (int i = 1; i <= count; i++) {
+				li.Add(new GData.Cvec3d(
+						PABCSystem.PABCSystem.Random((int)w), 
+						PABCSystem.PABCSystem.Random((int)h), 
+						0.0, 
+						(float)(0.7 + CFData.CFData.Rand(0.0)),
+						(float)(0.7 + CFData.CFData.Rand(0.0)), 
+						(float)(0.7 + CFData.CFData.Rand(0.0)),
+						0.0f
+						));
             }
-            return tex;
+			float mx = 0;
+			for (uint x = 0; x <= w - 1; x++) {
+				for (uint y = 0; y <= h - 1; y++) {
+					GData.Cvec3d max = new GData.Cvec3d();
+					int cur = (int)((x + y * w) * 3);
+					patternF[cur] = 0.0f;
+					GData.Cvec3d cpt = new GData.Cvec3d();
+                    foreach (GData.Cvec3d item in li) {
+						cpt = item;
+						// Brightness is the inverse square of the distance from the pixel to the
+						// seed, with a half-pixel offset. It is capped so that a pixel right on
+						// the seed cannot give infinity.
+						float time = (float)(1.0 / (PABCSystem.PABCSystem.Sqr(cpt.X - x + 0.5) + PABCSystem.PABCSystem.Sqr(cpt.Y - y + 0.5)));
+						if (time > 3.4028235E+37f)
+                        {
+							time = 3.4028235E+37f;
+						}
+						if (time > patternF[cur]) {
+							patternF[cur] = time;
+							max = cpt;
+						}
+						// mx holds the largest value seen and is used below to normalise the
+						// bytes.
+						if (patternF[cur] > mx) {
+							mx = patternF[cur];
+                        }
+						patternF[cur + 2] = patternF[cur] * max.cb;
+						patternF[cur + 1] = patternF[cur] * max.cg;
+						patternF[cur + 0] = patternF[cur] * max.cr;
+					}
+				}
+			}
+			for (int i = 0; i <= patternF.Length - 1; i++) {
+				// Values are scaled against the maximum, so every byte stays within 0..255.
+				pattern[i] = (byte)PABCSystem.PABCSystem.Round(patternF[i] / mx * 255);
+			}
+			GData.GData.Log( new object[]{Tuple.Create<uint, uint>(w, h), DateTime.Now - now });
+			return new GData.Texture((ushort)w, (ushort)h, pattern, false, true, false, false);
         }
-        /// <summary>
-        /// Mirrors NextWall, using the floor cache and the floor generator.
-        /// </summary>
-        public static Texture NextFloor(uint w, uint h)
-        {
-            Texture tex = null;
-            var key = new Floor(w, h);
-            var key1 = Tuple.Create(key.w, key.h);
-            try
-            {
-                tex = CFData_implementation______.CFData_implementation______.Rand(Floors[key1]);
+
+        public static GData.Texture GetStWallTex_test2(uint w, uint h)
+		{
+			DateTime now = DateTime.Now;
+			byte[] pattern = new byte[w * h * 3L];
+			List<GData.vec3d> li = new List<GData.vec3d>();
+			byte col = 0;
+			// One blob per 300 to 320 pixels of area. Centres may fall up to 30 beyond each edge.
+			int count = PABCSystem.PABCSystem.Round((double)(w * h) / (300 + PABCSystem.PABCSystem.Random(21)));
+			for (int i = 1; i <= count; i++)
+			{
+				li.Add(new GData.vec3d(PABCSystem.PABCSystem.Random() * (w + 60) - 30, PABCSystem.PABCSystem.Random() * (h + 60) - 30, 30.0 + CFData.CFData.Rand(20.0)));
             }
-            catch (KeyNotFoundException)
-            {
-                var tctc = new OldTCFloor()
+			// Blobs are painted from largest radius to smallest, so smaller ones are drawn over
+			// larger ones.
+			while (true) {
+                if (li.Count == 0) {
+					break;
+				}
+				GData.vec3d max = new GData.vec3d();
+				max = new GData.vec3d(0.0, 0.0, 0.0);
+                foreach (GData.vec3d item in li)
                 {
-                    key = key
-                };
-                Floors.Add(key1, new List<Texture>(TexSamples));
-                tctc.WW = Floors[key1];
-                tctc.lt = TexSamples;
-                tctc.tr = new System.Threading.Thread(tctc.SetTex);
-                tctc.tr.Start();
-                while (tctc.WW.Count == 0)
-                    Sleep(10);
-                tex = tctc.WW[0];
+                    if (item.Z > max.Z)
+                    {
+                        max = item;
+                    }
+                }
+				li.Remove(max);
+				for (uint x = 0; x <= w - 1; x++)
+				{
+					// Columns and rows more than 50 away are skipped before the exact distance
+					// test.
+					if (!(PABCSystem.PABCSystem.Abs(max.X - x) > 50.0)) {
+						for (uint y = 0; y <= h - 1; y++)
+						{
+							if (!(PABCSystem.PABCSystem.Abs(max.Y - y) > 50.0)) {
+								long cur = (x + y * w) * 3;
+								double rad = PABCSystem.PABCSystem.Sqrt(PABCSystem.PABCSystem.Sqr(max.X - x) + PABCSystem.PABCSystem.Sqr(max.Y - y));
+                                if (rad > 50.0)
+                                {
+                                    continue;
+                                }
+								double time = 1.0 / PABCSystem.PABCSystem.Sqr(rad / 10.0);
+								if (time > 3.4028234663852886E+37) time = 3.4028234663852886E+37;
+                                try
+                                {
+                                    // Near the centre, time * 25000 goes past 255; the conversion
+                                    // or cast failing is caught and logged.
+                                    col = (byte)Convert.ToInt64(Math.Round(time * 25000.0));
+                                }
+								catch (Exception)
+								{
+									GData.GData.SaveError(new object[] { time });
+								}
+								// The blend weight is close to 1 within radius 30. Beyond 30 the
+								// base is negative, so Power gives NaN and the check below skips
+								// that pixel.
+								double time2 = PABCSystem.PABCSystem.Power(1.0 - rad / 30.0, 0.01);
+								if (time2 > 0.0) pattern[cur] = (byte)PABCSystem.PABCSystem.Round((pattern[cur] + (col - pattern[cur]) * time2));
+							}
+						}
+                    }
+                }
             }
-            catch (Exception er)
-            {
-                GData.GData.SaveError("RandTexGenerator.NextFloor:", er);
-            }
-            return tex;
-        }
-    }
+			GData.GData.WTF( "Log.txt", new object[]{Tuple.Create<uint, uint>(w, h), DateTime.Now - now});
+			return new GData.Texture((ushort)w, (ushort)h, pattern, false, true, false, false);
+		}
+        
+		
+		public static GData.Texture GetStWallTex(uint w, uint h)
+		{
+			byte[] pattern = new byte[w * h * 3L];
+			int randX = PABCSystem.PABCSystem.Random((int)WallTexPart.w);
+			// Both offsets use the width, and they are reset to 0 below, so the tiling always
+			// starts at the corner.
+			int randY = PABCSystem.PABCSystem.Random((int)WallTexPart.w);
+			randX = 0;
+			randY = 0;
+			for (uint x = 0; x <= w - 1; x++) {
+				for (uint y = 0; y <= h - 1; y++) {
+					(new CFData.SColor()).def();
+					long cur = (x + y * w) * 3;
+					// The source is tiled by taking x and y modulo its width, which assumes a
+					// square image.
+					CFData.SColor scol = WallTexPart.pts[(x + randX) % WallTexPart.w, (y + randY) % WallTexPart.w];
+					pattern[cur + 0] = scol.R;
+					pattern[cur + 1] = scol.G;
+					pattern[cur + 2] = scol.B;
+				}
+			}
+			return new GData.Texture((ushort)w, (ushort)h, pattern, false, true, false, false);
+		}
+
+		static TCData()
+		{
+			// Loads the wall tile from the resource before any wall texture is built.
+			WallTexPart = new CFData.SavedImage(PABCSystem.PABCSystem.GetResourceStream("WallTexPart.im"), false);
+		}
+	}
 }
