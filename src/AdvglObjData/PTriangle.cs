@@ -12,18 +12,15 @@ namespace AdvglObjData
 public struct PTriangle : glObject
 {
 	public Cvec3d p1, p2, p3;
-	public void jc()
+	public void init()
 	{
-		p1.ew(); p2.ew(); p3.ew();
+		p1.init(); p2.init(); p3.init();
 	}
 	public PTriangle(Cvec3d p1, Cvec3d p2, Cvec3d p3)
 	{
 		this.p1 = p1;
 		this.p2 = p2;
 		this.p3 = p3;
-	}
-	public void jd()
-	{
 	}
 	/// <summary>
 	/// Emits vertices without glBegin/glEnd, so callers can batch many triangles in one

@@ -9,7 +9,7 @@ namespace CData_implementation______
 {
     public class CData_implementation______
 	{
-		public static void InitModule() => temp0();
+		public static void InitModule() => InitCursorGrid();
 
 		public const int TC = 6;
 
@@ -34,7 +34,7 @@ namespace CData_implementation______
 		/// </summary>
 		public const double ABT = Pi2 / TC;
 
-		public static void temp0()
+		public static void InitCursorGrid()
 		{
 			// Builds a TC by TPC grid, 6 by 5, with every entry reset through def().
 			GData.vec2f[,] vec2fArr = new GData.vec2f[TC, TPC];
@@ -42,7 +42,7 @@ namespace CData_implementation______
             {
                 for (int j = 0; j < TPC; j++)
                 {
-                    vec2fArr[i, j].def();
+                    vec2fArr[i, j].init();
                 }
             }
 			CData.Currsor2.Tcls = vec2fArr;

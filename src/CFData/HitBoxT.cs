@@ -21,7 +21,7 @@ public struct HitBoxT
 		p1 = c - d;
 		p2 = c + d;
 	}
-	public void gj()
+	public void init()
 	{
 	}
 	public void Finalizer()
@@ -34,7 +34,7 @@ public struct HitBoxT
 	public vec2f Senter() => (p1 + p2) / 2f;
 	public HitBoxT Reverse() => new HitBoxT(p2, p1);
 	public static HitBoxT operator +(HitBoxT HB, vec2f d) => CFData_implementation______.CFData_implementation______.add(HB, d);
-	public static HitBoxT operator -(HitBoxT HB, vec2f d) => CFData_implementation______.CFData_implementation______.oj(HB, d);
+	public static HitBoxT operator -(HitBoxT HB, vec2f d) => CFData_implementation______.CFData_implementation______.sub(HB, d);
 }
 /// <summary>
 /// Прямая y = a·x + b, или x = a·y + b при XYSwaped (круче 45°), так что |a| не больше 1.
@@ -49,7 +49,7 @@ public struct SLine
 		this.a = a;
 		this.b = b;
 	}
-	public void gl()
+	public void init()
 	{
 	}
 	/// <summary>Наклон по направлению (dx, dy); при нулевом направлении a = NaN</summary>

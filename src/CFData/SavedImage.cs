@@ -6,7 +6,7 @@ namespace CFData
 	public struct SColor
 	{
 		public byte R, G, B, A;
-		public void def()
+		public void init()
 		{
 		}
 	}

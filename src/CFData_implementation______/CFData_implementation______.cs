@@ -202,7 +202,7 @@ namespace CFData_implementation______
 			result=new HitBoxT(HB.p1+p,HB.p2+p);
 			return result;
 		}
-		public static HitBoxT oj(this HitBoxT HB, vec2f p)
+		public static HitBoxT sub(this HitBoxT HB, vec2f p)
 		{
 			HitBoxT result=default(HitBoxT);
 			result=new HitBoxT(HB.p1-p,HB.p2-p);
@@ -280,12 +280,12 @@ namespace CFData_implementation______
 			  Self.Remove(item);
 		}
 		/// <summary>
-		/// Replaces the caller's array reference with the result of nu, so other references to the
+		/// Replaces the caller's array reference with the result of Concat, so other references to the
 		/// old array do not see the change.
 		/// </summary>
 		public static void add<T>(ref T[] a, T[] b)
 		{
-			a=a.nu(b);
+			a=a.Concat(b);
 		}
 		/// <summary>
 		/// Rotates in place and returns the same array, so the caller's original points change. The

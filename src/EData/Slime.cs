@@ -21,12 +21,12 @@ public sealed class Slime : Mob
 	internal const double RotSp = 0.03;
 	internal const int pc = 50;
 	public const string Name = "GA.Slime";
-	public void jg()
+	public new void init()
 	{
 	}
 	public Slime(float sz, vec2f Pos, Segment Room)
 	{
-		jg();
+		init();
 		this.sz = sz;
 		// The starting angle is uniform in [0, 2π).
 		Init(Room, Pos.X, Pos.Y, 0, 1, Random() * 2 * Pi);
@@ -45,6 +45,6 @@ public sealed class Slime : Mob
 	public override void Tick()
 	{
 	}
-	protected internal Slime() => jg();
+	protected internal Slime() => init();
 }
 }

@@ -124,7 +124,7 @@ namespace GA
 				VData.VData.M0B2.Draw();
 				VData.VData.M0B3.Draw();
 				VData.VData.M0B4.Draw();
-			gr.DrawCurrsor(1, ref VData.VData.CAct, CurPos);
+			Shapes.DrawCurrsor(1, ref VData.VData.CAct, CurPos);
 			OpenGL.OpenGL.glPopMatrix();
 			// Both tests run on every frame while the button is held. Only the first and fourth
 			// buttons react.
@@ -153,7 +153,7 @@ namespace GA
 				PlayerRoom.Draw(0, 0);
 				// With -Z as up, subtracting PlayerR raises the centre. The sphere of radius
 				// PlayerR therefore rests with its bottom at Camera.Z.
-				gr.Sphere(true, 1,0,0,1,(float)Camera.X, (float)Camera.Y, (float)(-VData.VData.PlayerR + Camera.Z), (float)VData.VData.PlayerR, (float)VData.VData.PlayerR, (float)VData.VData.PlayerR, 15);
+				Shapes.Sphere(true, 1,0,0,1,(float)Camera.X, (float)Camera.Y, (float)(-VData.VData.PlayerR + Camera.Z), (float)VData.VData.PlayerR, (float)VData.VData.PlayerR, (float)VData.VData.PlayerR, 15);
 				if (CFData.CFData.LHShow)
 				{
 					FloorData Floor = new FloorData();
@@ -166,19 +166,19 @@ namespace GA
 					SurfMtx = Floor.SurfMtx;					
 					// Debug axes 100 units long, drawn red, green and blue for X, Y and Z, from
 					// the sphere centre.
-					gr.Lines(1,0,0,1, new vec3d(Camera.X, Camera.Y,-VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X+100, Camera.Y, -VData.VData.PlayerR + Camera.Z));
-					gr.Lines(0,1,0,1, new vec3d(Camera.X, Camera.Y,-VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X, Camera.Y+100, -VData.VData.PlayerR + Camera.Z));
-					gr.Lines(0,0,1,1, new vec3d(Camera.X, Camera.Y, -VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X, Camera.Y, -VData.VData.PlayerR + Camera.Z + 100));
+					Shapes.Lines(1,0,0,1, new vec3d(Camera.X, Camera.Y,-VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X+100, Camera.Y, -VData.VData.PlayerR + Camera.Z));
+					Shapes.Lines(0,1,0,1, new vec3d(Camera.X, Camera.Y,-VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X, Camera.Y+100, -VData.VData.PlayerR + Camera.Z));
+					Shapes.Lines(0,0,1,1, new vec3d(Camera.X, Camera.Y, -VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X, Camera.Y, -VData.VData.PlayerR + Camera.Z + 100));
 					// The direction (dx, dy, dz) is taken into the floor's surface basis. Each
 					// component then scales one row of SurfMtx, so the three lines show the motion
 					// along each surface axis.
 					P = new vec3f((float)Camera.dx, (float)Camera.dy, (float)Camera.dz) * SurfMtx;
-					gr.Lines(1,0,0,1, new vec3d(Camera.X, Camera.Y, -VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X + SurfMtx.a00 * P.X, Camera.Y + SurfMtx.a01 * P.X, -VData.VData.PlayerR + Camera.Z + SurfMtx.a02 * P.X));
-					gr.Lines(0,1,0,1, new vec3d(Camera.X, Camera.Y, -VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X + SurfMtx.a10 * P.Y, Camera.Y + SurfMtx.a11 * P.Y, -VData.VData.PlayerR + Camera.Z + SurfMtx.a12 * P.Y));
-					gr.Lines(0,0,1,1, new vec3d(Camera.X, Camera.Y, -VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X + SurfMtx.a20 * P.Z, Camera.Y + SurfMtx.a21 * P.Z, -VData.VData.PlayerR + Camera.Z + SurfMtx.a22 * P.Z));
-					gr.Lines(1,0,1,1, new vec3d(Camera.X, Camera.Y, -VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X + Camera.dx, Camera.Y + Camera.dy, -VData.VData.PlayerR + Camera.Z + Camera.dz));
-					gr.Lines(0,1,1,1, new vec3d(Camera.X, Camera.Y, -VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X + nSp1.X, Camera.Y + nSp1.Y, -VData.VData.PlayerR + Camera.Z + nSp1.Z));
-					gr.Lines(1,1,0,1, new vec3d(Camera.X, Camera.Y, -VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X + nSp2.X, Camera.Y + nSp2.Y, -VData.VData.PlayerR + Camera.Z + nSp2.Z));
+					Shapes.Lines(1,0,0,1, new vec3d(Camera.X, Camera.Y, -VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X + SurfMtx.a00 * P.X, Camera.Y + SurfMtx.a01 * P.X, -VData.VData.PlayerR + Camera.Z + SurfMtx.a02 * P.X));
+					Shapes.Lines(0,1,0,1, new vec3d(Camera.X, Camera.Y, -VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X + SurfMtx.a10 * P.Y, Camera.Y + SurfMtx.a11 * P.Y, -VData.VData.PlayerR + Camera.Z + SurfMtx.a12 * P.Y));
+					Shapes.Lines(0,0,1,1, new vec3d(Camera.X, Camera.Y, -VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X + SurfMtx.a20 * P.Z, Camera.Y + SurfMtx.a21 * P.Z, -VData.VData.PlayerR + Camera.Z + SurfMtx.a22 * P.Z));
+					Shapes.Lines(1,0,1,1, new vec3d(Camera.X, Camera.Y, -VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X + Camera.dx, Camera.Y + Camera.dy, -VData.VData.PlayerR + Camera.Z + Camera.dz));
+					Shapes.Lines(0,1,1,1, new vec3d(Camera.X, Camera.Y, -VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X + nSp1.X, Camera.Y + nSp1.Y, -VData.VData.PlayerR + Camera.Z + nSp1.Z));
+					Shapes.Lines(1,1,0,1, new vec3d(Camera.X, Camera.Y, -VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X + nSp2.X, Camera.Y + nSp2.Y, -VData.VData.PlayerR + Camera.Z + nSp2.Z));
 				}
 			OpenGL.OpenGL.glPopMatrix();
 			OpenGL.OpenGL.glLoadIdentity();
@@ -210,7 +210,7 @@ namespace GA
 			OpenGL.OpenGL.gluPerspective(45.0f, (double)(uint)GData.GData.WW / (double)(uint)GData.GData.WH, 256, 256 * 0x10000);
 			Camera = VData.VData.Camera;
 			SetUpCamera(0, 0, 0, Camera.RotX, Camera.RotY, (float)255000);
-			gr.Lines(1, 0, 0, 1, new vec3d(0, 0, 0), new vec3d(0, 0, -3000));
+			Shapes.Lines(1, 0, 0, 1, new vec3d(0, 0, 0), new vec3d(0, 0, -3000));
 			VData.VData.PlayerDangeon.DrawMap((float)Camera.X, (float)Camera.Y, (float)Camera.Z, (float)1500000);
 			OpenGL.OpenGL.glPopMatrix();
 			OpenGL.OpenGL.glLoadIdentity();

@@ -62,9 +62,7 @@ namespace GData {
         /// is not guaranteed.
         /// </summary>
         public static void SaveError(params object[] obj) {
-            var ie___1 = new ab(obj);
-            var t___1 = new System.Threading.Thread(ie___1.ef);
-            t___1.Start();
+            new System.Threading.Thread(new ErrorWriter(obj).Write).Start();
         }
         /// <summary>
         /// Appends all values as one line ending with CR LF; the file is created if missing and its
@@ -88,17 +86,17 @@ namespace GData {
     /// <summary>
     /// Body of SaveError's thread.
     /// </summary>
-    public class ab {
+    public class ErrorWriter {
         internal object[] obj;
-        public ab(object[] obj) {
+        public ErrorWriter(object[] obj) {
             this.obj = obj;
         }
         /// <summary>
         /// Appends the time and the values as one line of Errors.txt; the lock keeps two error
         /// threads from writing at once.
         /// </summary>
-        public void ef() {
-            lock (typeof(ab))
+        public void Write() {
+            lock (typeof(ErrorWriter))
                 GData.WTF("Errors.txt", System.DateTime.Now, " ", string.Join(" ", System.Array.ConvertAll(obj, GData.ObjectToString)));
         }
     }

@@ -6,7 +6,7 @@ namespace GData
 	/// <summary>
 	/// Immediate-mode drawing helpers.
 	/// </summary>
-	public static class gr
+	public static class Shapes
 	{
 		/// <summary>
 		/// pc points evenly round the ellipse inscribed in the rectangle of corner (X, Y) and size

@@ -37,9 +37,6 @@ namespace GData
         public void init()
         {
         }
-        public void eg()
-        {
-        }
         static vec2i()
         {
             _Empty = new vec2i();
@@ -69,7 +66,7 @@ namespace GData
         {
             get { return GetByIdx(i); }
         }
-        public void ei()
+        public void init()
         {
         }
         static vec3i()
@@ -112,10 +109,7 @@ namespace GData
         {
             get { return GetByIdx(i); }
         }
-        public void def()
-        {
-        }
-        public void ek()
+        public void init()
         {
         }
         static vec2f()
@@ -323,9 +317,6 @@ namespace GData
         {
             get { return GetByIdx(i); }
         }
-        public void eq()
-        {
-        }
         public void init()
         {
         }
@@ -445,7 +436,7 @@ namespace GData
         {
             get { return GetByIdx(i); }
         }
-        public void eu()
+        public void init()
         {
         }
         public void Finalizer()
@@ -480,7 +471,7 @@ namespace GData
         {
             get { return GetByIdx(i); }
         }
-        public void ew()
+        public void init()
         {
         }
         static Cvec3d()

@@ -15,12 +15,9 @@ namespace GData
         /// <summary>
         /// Prepares the matrix as the identity.
         /// </summary>
-        public void fa()
-        {
-            this = new mtx3x3f(new vec3f(1, 0, 0), new vec3f(0, 1, 0), new vec3f(0, 0, 1));
-        }
         public void init()
         {
+            this = new mtx3x3f(new vec3f(1, 0, 0), new vec3f(0, 1, 0), new vec3f(0, 0, 1));
         }
         public void Finalizer()
         {

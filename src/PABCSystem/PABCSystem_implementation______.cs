@@ -68,9 +68,9 @@ namespace PABCSystem_implementation______
 
         public static TOut[] ConvertAll<TIn, TOut>(this TIn[] a, Func<TIn, TOut> f) => Array.ConvertAll(a, new Converter<TIn, TOut>(f));
         /// <summary>New array of a's items followed by b's</summary>
-        public static T[] nu<T>(this T[] a, T[] b) => a.Concat(b).ToArray();
+        public static T[] Concat<T>(this T[] a, T[] b) => Enumerable.Concat(a, b).ToArray();
         /// <summary>New list of a's items followed by b's</summary>
-        public static List<T> nu<T>(this List<T> a, List<T> b) => a.Concat(b).ToList();
+        public static List<T> Concat<T>(this List<T> a, List<T> b) => Enumerable.Concat(a, b).ToList();
         /// <summary>Sets each cell [i, j] to f(i, j)</summary>
         public static void Fill<T>(this T[,] a, Func<int, int, T> f)
         {

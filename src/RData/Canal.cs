@@ -20,14 +20,14 @@ namespace RData
         internal static vec2f[] Epr, Wpr;
         internal static Int16 dZ;
 
-        public void md()
+        public void init()
         {
-            HB1.gj();
-            HB2.gj();
-            p1.ek();
-            p2.ek();
-            LD1.gl();
-            LD2.gl();
+            HB1.init();
+            HB2.init();
+            p1.init();
+            p2.init();
+            LD1.init();
+            LD2.init();
         }
 
         internal Int16 nZ;
@@ -55,9 +55,9 @@ namespace RData
             vec2f p = default, pe = default;
             HitBoxT rez = default, RZ = default;
             vec3i r = default;
-            p.ek();
-            pe.ek();
-            rez.gj();
+            p.init();
+            pe.init();
+            rez.init();
 
             // A channel never attaches directly to another channel; the same check is repeated
             // below for a reused connection.
@@ -86,7 +86,7 @@ namespace RData
             {
                 foreach (int y in PABCSystem.PABCSystem.Bw(-1, 1))
                 {
-                    r.ei();
+                    r.init();
                     r = new vec3i(PABCSystem.PABCSystem.Round(Lx / (UInt32)(D.RegW)) + x, PABCSystem.PABCSystem.Round(Ly / (UInt32)(D.RegW)) + y, nC.Z + dZ);
                     if (!D.Regs.ContainsKey(r))
                         continue;
@@ -98,7 +98,7 @@ namespace RData
                                 if (c != nC)
                                     if (c.ConTo == null)
                                     {
-                                        RZ.gj();
+                                        RZ.init();
                                         RZ = new HitBoxT(nC.HB.Senter(), c.HB.Senter());
                                         // Keeps only connections roughly facing each other across
                                         // the gap: the link direction must lie within about 30
@@ -133,7 +133,7 @@ namespace RData
 
 
             {var _init_ = new vec2f[4];
-             for(int _i = 0; _i < 4; _i+=1) _init_[_i].ek();
+             for(int _i = 0; _i < 4; _i+=1) _init_[_i].init();
              Epr = _init_;}
             // Epr and Wpr are the two wall polylines relative to the connection centre p; ends 0
             // and 3 are the connection corners, and the middle points are filled in below.
@@ -142,14 +142,14 @@ namespace RData
 
 
             {var _init_ = new vec2f[4];
-             for(int _i = 0; _i < 4; _i+=1) _init_[_i].ek();
+             for(int _i = 0; _i < 4; _i+=1) _init_[_i].init();
              Wpr = _init_;}
             Wpr[0] = nC.HB.p1 - p;
             Wpr[3] = CF2.HB.p2 - p;
 
 
 
-            pe.ek();
+            pe.init();
             pe = CF2.HB.Senter() - p;
             // rt is perpendicular to the link between the two centres; each flat end runs CL along
             // it, then TW/2 to either side gives the wall corners, so the channel is 3750 wide.
@@ -174,18 +174,18 @@ namespace RData
 
             // The footprint is the combined outline cut into hitboxes, plus the reversed far
             // connection for overlap testing.
-            List<HitBoxT> Z = CFData.CFData.PTHB(Epr.nu(Wpr), 8);
-            HitBoxT temp = (CF2.HB.Reverse()).oj(p);
+            List<HitBoxT> Z = CFData.CFData.PTHB(Epr.Concat(Wpr), 8);
+            HitBoxT temp = (CF2.HB.Reverse()).sub(p);
             Z.Add(temp);
             Result = PreInit(  ref Pre, nC.Whose.DangeonIn, nC
-                             , new List<ConnectionT>() { new ConnectionT(CF2.Whose != null ? (Int16)(CF2.Z - nC.Z) : CF2.Z, temp), new ConnectionT(0, nC.HB.Reverse().oj(p)) }
+                             , new List<ConnectionT>() { new ConnectionT(CF2.Whose != null ? (Int16)(CF2.Z - nC.Z) : CF2.Z, temp), new ConnectionT(0, nC.HB.Reverse().sub(p)) }
                              , 1, Z);
 
             return Result;
         }
         static Canal()
         {
-            Pre.im();
+            Pre.init();
         }
         /// <summary>
         /// Relies on Epr, Wpr, dZ and CF2 left by the last successful PosOk call, so PosOk must run
@@ -193,7 +193,7 @@ namespace RData
         /// </summary>
         public Canal(ref ConnectionT nC)
         {
-            md();
+            init();
             var E = CFData.CFData.PTHB(Epr);
             var W = CFData.CFData.PTHB(Wpr);
 
@@ -227,7 +227,7 @@ namespace RData
             }
 
 
-            Init(ref Pre, ref nC, E.nu(W), 2, 1);
+            Init(ref Pre, ref nC, E.Concat(W), 2, 1);
 
             // Links an existing far segment both ways; a new connection stays open.
             if (CF2.Whose != null)
@@ -271,7 +271,7 @@ namespace RData
             }
             
 
-            vec3d[] Res = (Wpr.nu(Epr)).ToVec3dArr();
+            vec3d[] Res = (Wpr.Concat(Epr)).ToVec3dArr();
             Tvec3d[] _Res;
             {
                 // The middle points of the joined outline are raised to the far level; the first
@@ -285,7 +285,7 @@ namespace RData
             MapDrawObj.Add(new glCObject(9, 0.5f, 0, 0.5f, 1, Res));
 
             {var _init_ = new Tvec3d[PABCSystem.PABCSystem.High(Res)+1];
-             for(int _i = 0; _i < PABCSystem.PABCSystem.High(Res)+1; _i+=1) _init_[_i].eu();
+             for(int _i = 0; _i < PABCSystem.PABCSystem.High(Res)+1; _i+=1) _init_[_i].init();
              _Res = _init_;}
             for(int i = 0, _to = PABCSystem.PABCSystem.High(Res); i <= _to; i++)
             {
@@ -295,13 +295,13 @@ namespace RData
             DrawObj.Add(new glTObject(9, TCData.RTG.NextFloor(TexW, TexW), _Res));
 
         }
-        protected internal Canal() => md();
+        protected internal Canal() => init();
 
         public override REData.FloorData GetFloor(CameraT nCamera)
         {
             REData.FloorData Result = new REData.FloorData();
             vec2f np = default, inp = default;
-            np.ek();
+            np.init();
             // A level channel reports an empty floor, leaving the default floor in force.
             if (nZ == 0)
                 return Result;
@@ -321,7 +321,7 @@ namespace RData
                 return Result;
             }
 
-            inp.ek();
+            inp.init();
             // Moves LD2 through the camera point so its intersection with LD1 gives the camera's
             // position along the slope.
             LD2.BLineData(np);

@@ -19,7 +19,7 @@ namespace RData
     static HitBoxT E_Uhb;
     static HitBoxT E_Dhb;
     
-    static HitBoxT[] jh;
+    static HitBoxT[] OutlineHB;
     static List<HitBoxT> StMapHB;
     
     static Tvec3d[] W_Lpts;
@@ -35,7 +35,7 @@ namespace RData
     /// <summary>
     /// Builds the per-instance map mesh; the constructor sets the floor matrices later.
     /// </summary>
-    public void Init__()
+    public void init()
     {
       MapDrawObj1.Finalizer();
       
@@ -119,31 +119,31 @@ namespace RData
         E_Dhb = new HitBoxT(new vec2f( -750.0f, -6750.0f), new vec2f( 750.0f, -6750.0f));
       }
       {
-        {int i=0;if (jh != null) i = jh.Length;
-        Array.Resize(ref jh ,4);
+        {int i=0;if (OutlineHB != null) i = OutlineHB.Length;
+        Array.Resize(ref OutlineHB ,4);
         for (;i<4;i++)
         {
-          jh[i].Finalizer();
+          OutlineHB[i].Finalizer();
         }
         
         {
           
           {
-            jh[0] = W_Lhb;
+            OutlineHB[0] = W_Lhb;
           }
           {
-            jh[1] = W_Rhb;
+            OutlineHB[1] = W_Rhb;
           }
           {
-            jh[2] = E_Uhb;
+            OutlineHB[2] = E_Uhb;
           }
           {
-            jh[3] = E_Dhb;
+            OutlineHB[3] = E_Dhb;
           }
         }}
         // The map hit boxes are all four edges, walls and exits alike, while WallHitBox holds only
         // the two walls.
-        StMapHB = new List<HitBoxT>(Arr(jh));
+        StMapHB = new List<HitBoxT>(Arr(OutlineHB));
       }
       {
         {
@@ -319,7 +319,7 @@ namespace RData
     
     public EntranceT1(Dangeon D)
     {
-      Init__();
+      init();
       {
         // A random turn in [0, 2*Pi); every hit box and connection below is rotated by it so they
         // match the drawn meshes.
@@ -410,7 +410,7 @@ namespace RData
     }
     protected internal EntranceT1()
     {
-      Init__();
+      init();
     }
     public override string ClassName()//virtual
     {

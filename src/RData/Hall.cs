@@ -52,7 +52,7 @@ namespace RData
     
     public const string Name = "GA.Hall";
 
-    public void jj(){}
+    public void init(){}
     
     internal static void Init()
     {
@@ -72,17 +72,17 @@ namespace RData
       var wDoorN = new vec2f[] { new vec2f(-(0.5f * TW + 1), -0.5f), new vec2f(-0.5f * TW, -1) }.Mlt(1500f);
       var nwCorner = new vec2f[] { new vec2f(-0.5f * TW, -0.5f * TW) }.Mlt(1500f);
       // Хитбоксы стен
-      W_NOhb = (nwCorner.nu(nDoorW).PTHB()).nu((nDoorE.nu(neCorner).PTHB()));
-      W_EOhb = (neCorner.nu(eDoorN).PTHB()).nu((eDoorS.nu(seCorner).PTHB()));
-      W_SOhb = (seCorner.nu(sDoorE).PTHB()).nu((sDoorW.nu(swCorner).PTHB()));
-      W_WOhb = (swCorner.nu(wDoorS).PTHB()).nu((wDoorN.nu(nwCorner).PTHB()));
+      W_NOhb = (nwCorner.Concat(nDoorW).PTHB()).Concat((nDoorE.Concat(neCorner).PTHB()));
+      W_EOhb = (neCorner.Concat(eDoorN).PTHB()).Concat((eDoorS.Concat(seCorner).PTHB()));
+      W_SOhb = (seCorner.Concat(sDoorE).PTHB()).Concat((sDoorW.Concat(swCorner).PTHB()));
+      W_WOhb = (swCorner.Concat(wDoorS).PTHB()).Concat((wDoorN.Concat(nwCorner).PTHB()));
       
       // A closed side is a single wall from corner to corner, which CloseWay swaps in for the open
       // pair.
-      W_NChb = nwCorner.nu(neCorner).PTHB();
-      W_EChb = neCorner.nu(seCorner).PTHB();
-      W_SChb = seCorner.nu(swCorner).PTHB();
-      W_WChb = swCorner.nu(nwCorner).PTHB();
+      W_NChb = nwCorner.Concat(neCorner).PTHB();
+      W_EChb = neCorner.Concat(seCorner).PTHB();
+      W_SChb = seCorner.Concat(swCorner).PTHB();
+      W_WChb = swCorner.Concat(nwCorner).PTHB();
       // Хитбоксы выходов
       E_Nhb = new HitBoxT(nDoorW[1], nDoorE[0]);
       // Each exit is registered with the room's rarity as its weight.
@@ -99,11 +99,11 @@ namespace RData
       
       // Вершины модели и хитбоксов пола
       var
-        Fpts = (neCorner.nu(seCorner)).nu(swCorner).nu(nwCorner).ToVec3dArr();
-      var WN = (nDoorW.nu(nDoorE)).ToVec3dArr();
-      var WE = (eDoorN.nu(eDoorS)).ToVec3dArr();
-      var WS = (sDoorE.nu(sDoorW)).ToVec3dArr();
-      var WW = (wDoorS.nu(wDoorN)).ToVec3dArr();
+        Fpts = (neCorner.Concat(seCorner)).Concat(swCorner).Concat(nwCorner).ToVec3dArr();
+      var WN = (nDoorW.Concat(nDoorE)).ToVec3dArr();
+      var WE = (eDoorN.Concat(eDoorS)).ToVec3dArr();
+      var WS = (sDoorE.Concat(sDoorW)).ToVec3dArr();
+      var WW = (wDoorS.Concat(wDoorN)).ToVec3dArr();
       // Floor texture is 32 pixels per tile, which is 288 x 288 for TW = 9.
       var fT = RTG.NextFloor((uint)(32 * TW), (uint)(32 * TW));
       var wT1 = RTG.NextWall(128, 128);
@@ -121,14 +121,14 @@ namespace RData
       F_Wdo = new glTObject(7, fT, WW.ConvertAll(a => new Tvec3d(a.X, a.Y, a.Z, (floatT)(a.X / TW / 1500), (floatT)(a.Y / TW / 1500))));
       // Each side pairs the texture of the wall it shares a corner with, so wT1..wT4 each stay
       // constant around one corner.
-      W_NOdo = glObjectData.HBTDO(0, ref cW, wT4, nwCorner.nu(nDoorW).PTHB()).nu(glObjectData.HBTDOReverse(0, ref cW, wT1, nDoorE.nu(neCorner).PTHB()));
-      W_EOdo = glObjectData.HBTDO(0, ref cW, wT1, neCorner.nu(eDoorN).PTHB()).nu(glObjectData.HBTDOReverse(0, ref cW, wT2, eDoorS.nu(seCorner).PTHB()));
-      W_SOdo = glObjectData.HBTDO(0, ref cW, wT2, seCorner.nu(sDoorE).PTHB()).nu(glObjectData.HBTDOReverse(0, ref cW, wT3, sDoorW.nu(swCorner).PTHB()));
-      W_WOdo = glObjectData.HBTDO(0, ref cW, wT3, swCorner.nu(wDoorS).PTHB()).nu(glObjectData.HBTDOReverse(0, ref cW, wT4, wDoorN.nu(nwCorner).PTHB()));
-      W_NCdo = glObjectData.HBTDO(0, ref cW, wT4, nwCorner.nu(neCorner).PTHB()).First();
-      W_ECdo = glObjectData.HBTDO(0, ref cW, wT1, neCorner.nu(seCorner).PTHB()).First();
-      W_SCdo = glObjectData.HBTDO(0, ref cW, wT2, seCorner.nu(swCorner).PTHB()).First();
-      W_WCdo = glObjectData.HBTDO(0, ref cW, wT3, swCorner.nu(nwCorner).PTHB()).First();
+      W_NOdo = glObjectData.HBTDO(0, ref cW, wT4, nwCorner.Concat(nDoorW).PTHB()).Concat(glObjectData.HBTDOReverse(0, ref cW, wT1, nDoorE.Concat(neCorner).PTHB()));
+      W_EOdo = glObjectData.HBTDO(0, ref cW, wT1, neCorner.Concat(eDoorN).PTHB()).Concat(glObjectData.HBTDOReverse(0, ref cW, wT2, eDoorS.Concat(seCorner).PTHB()));
+      W_SOdo = glObjectData.HBTDO(0, ref cW, wT2, seCorner.Concat(sDoorE).PTHB()).Concat(glObjectData.HBTDOReverse(0, ref cW, wT3, sDoorW.Concat(swCorner).PTHB()));
+      W_WOdo = glObjectData.HBTDO(0, ref cW, wT3, swCorner.Concat(wDoorS).PTHB()).Concat(glObjectData.HBTDOReverse(0, ref cW, wT4, wDoorN.Concat(nwCorner).PTHB()));
+      W_NCdo = glObjectData.HBTDO(0, ref cW, wT4, nwCorner.Concat(neCorner).PTHB()).First();
+      W_ECdo = glObjectData.HBTDO(0, ref cW, wT1, neCorner.Concat(seCorner).PTHB()).First();
+      W_SCdo = glObjectData.HBTDO(0, ref cW, wT2, seCorner.Concat(swCorner).PTHB()).First();
+      W_WCdo = glObjectData.HBTDO(0, ref cW, wT3, swCorner.Concat(nwCorner).PTHB()).First();
       // Объекты для миникарты
       M_Mdo = new(7, 0.5f, 0.5f, 0.5f, 1, Fpts);
       M_Ndo = new(7, 0.5f, 0.5f, 0.5f, 1, WN);
@@ -153,17 +153,17 @@ namespace RData
       // label connections 0..3.
       return Segment.PreInit(ref Pre, nC.Whose.DangeonIn, nC, new ConnectionT[] { new(0, E_Nhb), new(0, E_Ehb), new(0, E_Shb), new(0, E_Whb) }.ToList(), StMapHB.ToList());
     }
-    protected internal Hall() => jj();
+    protected internal Hall() => init();
     public Hall(ref ConnectionT nC)
     {
-      jj();
+      init();
       var pt = new PT(true, true, true, true);
       cN = pt.Item1;
       cE = pt.Item2;
       cS = pt.Item3;
       cW = pt.Item4;
       // Starts from all four sides open; closed walls appear only through CloseWay.
-      Init(ref Pre, ref nC, W_NOhb.nu(W_EOhb).nu(W_SOhb).nu(W_WOhb), 21, 5);
+      Init(ref Pre, ref nC, W_NOhb.Concat(W_EOhb).Concat(W_SOhb).Concat(W_WOhb), 21, 5);
       // Labels 0..3 stand for N, E, S, W and are read by CloseWay to choose the side.
       for (byte i = 0; i <= 3; i++)
         Connections[i].lbl = i;
@@ -186,7 +186,7 @@ namespace RData
           cN = false;
           // Hitboxes are rebuilt from all four flags and rotated by the room's rotation, since the
           // static lists are unrotated.
-          WallHitBox = (!cN ? W_NChb : W_NOhb).nu(!cE ? W_EChb : W_EOhb).nu(!cS ? W_SChb : W_SOhb).nu(!cW ? W_WChb : W_WOhb).Rotate(rot);
+          WallHitBox = (!cN ? W_NChb : W_NOhb).Concat(!cE ? W_EChb : W_EOhb).Concat(!cS ? W_SChb : W_SOhb).Concat(!cW ? W_WChb : W_WOhb).Rotate(rot);
           DrawObj.RemoveRange(W_NOdo);
           DrawObj.Add(W_NCdo);
           // The exit floor strip and its minimap shape go away together with the opening.
@@ -195,7 +195,7 @@ namespace RData
           break;
         case 1:
           cE = false;
-          WallHitBox = (!cN ? W_NChb : W_NOhb).nu(!cE ? W_EChb : W_EOhb).nu(!cS ? W_SChb : W_SOhb).nu(!cW ? W_WChb : W_WOhb).Rotate(rot);
+          WallHitBox = (!cN ? W_NChb : W_NOhb).Concat(!cE ? W_EChb : W_EOhb).Concat(!cS ? W_SChb : W_SOhb).Concat(!cW ? W_WChb : W_WOhb).Rotate(rot);
           DrawObj.RemoveRange(W_EOdo);
           DrawObj.Add(W_ECdo);
           DrawObj.Remove(F_Edo);
@@ -203,7 +203,7 @@ namespace RData
           break;
         case 2:
           cS = false;
-          WallHitBox = (!cN ? W_NChb : W_NOhb).nu(!cE ? W_EChb : W_EOhb).nu(!cS ? W_SChb : W_SOhb).nu(!cW ? W_WChb : W_WOhb).Rotate(rot);
+          WallHitBox = (!cN ? W_NChb : W_NOhb).Concat(!cE ? W_EChb : W_EOhb).Concat(!cS ? W_SChb : W_SOhb).Concat(!cW ? W_WChb : W_WOhb).Rotate(rot);
           DrawObj.RemoveRange(W_SOdo);
           DrawObj.Add(W_SCdo);
           DrawObj.Remove(F_Sdo);
@@ -211,7 +211,7 @@ namespace RData
           break;
         case 3:
           cW = false;
-          WallHitBox = (!cN ? W_NChb : W_NOhb).nu(!cE ? W_EChb : W_EOhb).nu(!cS ? W_SChb : W_SOhb).nu(!cW ? W_WChb : W_WOhb).Rotate(rot);
+          WallHitBox = (!cN ? W_NChb : W_NOhb).Concat(!cE ? W_EChb : W_EOhb).Concat(!cS ? W_SChb : W_SOhb).Concat(!cW ? W_WChb : W_WOhb).Rotate(rot);
           DrawObj.RemoveRange(W_WOdo);
           DrawObj.Add(W_WCdo);
           DrawObj.Remove(F_Wdo);

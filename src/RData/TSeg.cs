@@ -54,7 +54,7 @@ internal const int SPS=1;
 internal static double TW;
 internal static double STWd2;
 public const string Name="GA.TSeg";
-public void me()
+public void init()
 {
  }
 internal static void Init()
@@ -155,7 +155,7 @@ Idx=0;
 
 Min=Spts[0];
 Max=Spts[0];
-foreach (var Pt in Spts.nu(Npts))
+foreach (var Pt in Spts.Concat(Npts))
 {
  FloorM[Idx]=new Tvec3d(Pt.X,Pt.Y,0.0d,0.0f,0.0f);
  
@@ -175,7 +175,7 @@ foreach (var Pt in Spts.nu(Npts))
 }
 Idx=0;
 
-foreach (var Pt in Wpts1.nu(Wpts2))
+foreach (var Pt in Wpts1.Concat(Wpts2))
 {
  FloorW[Idx]=new Tvec3d(Pt.X,Pt.Y,0.0d,0.0f,0.0f);
  
@@ -195,7 +195,7 @@ foreach (var Pt in Wpts1.nu(Wpts2))
 }
 Idx=0;
 
-foreach (var Pt in Epts1.nu(Epts2))
+foreach (var Pt in Epts1.Concat(Epts2))
 {
  FloorE[Idx]=new Tvec3d(Pt.X,Pt.Y,0.0d,0.0f,0.0f);
  
@@ -282,15 +282,15 @@ return REData.Segment.PreInit(ref Pre,nC.Whose.DangeonIn,nC,Conns.ToList(),StMap
 
 public TSeg(ref REData.ConnectionT nC)
 {
-me();
+init();
 Wc=true;
 Ec=true;
 // The room starts with both arms open: the arc plus the open west and east walls.
-Init(ref Pre,ref nC,W_Shb.nu(W_EOhb).nu(W_WOhb),3,1);
+Init(ref Pre,ref nC,W_Shb.Concat(W_EOhb).Concat(W_WOhb),3,1);
 Connections[0].lbl=0;
 Connections[1].lbl=1;
 Connections[2].lbl=2;
-DrawObj=W_WOdo.nu(W_Sdo).nu(W_EOdo);
+DrawObj=W_WOdo.Concat(W_Sdo).Concat(W_EOdo);
 DrawObj.Add(F_Wdo);
 DrawObj.Add(F_Mdo);
 DrawObj.Add(F_Edo);
@@ -308,7 +308,7 @@ switch (C.lbl)
  {
   // The hit box is moved into room space and unrotated for drawing. The world-space copy goes to
   // collisions.
-  CFData.HitBoxT HB=C.HB.oj(new GData.vec2f((float)X,(float)Y)).Rotate(-rot);
+  CFData.HitBoxT HB=C.HB.sub(new GData.vec2f((float)X,(float)Y)).Rotate(-rot);
   // A one-level (1500 unit) wall quad placed at the connection's height relative to the room.
   DrawObj.Add(new glTObject(7,REData.Segment.WPWTex,new GData.Tvec3d[]
   {
@@ -317,7 +317,7 @@ switch (C.lbl)
    new GData.Tvec3d(HB.p2.X,HB.p2.Y,(C.Z-Z)*1500,1.0f,1.0f),
    new GData.Tvec3d(HB.p1.X,HB.p1.Y,(C.Z-Z)*1500,0.0f,1.0f)
   }));
-  WallHitBox.Add(C.HB.oj(new GData.vec2f((float)X,(float)Y)));
+  WallHitBox.Add(C.HB.sub(new GData.vec2f((float)X,(float)Y)));
   break;
  }
  case 0:
@@ -329,7 +329,7 @@ switch (C.lbl)
    DrawObj.Add(O);
   // Collisions are rebuilt from the static sets. Ec keeps the east state, so closing both arms in
   // either order ends with both closed.
-  WallHitBox=W_Shb.nu(Ec ? W_EOhb : W_EChb).nu(W_WChb).Rotate(rot);
+  WallHitBox=W_Shb.Concat(Ec ? W_EOhb : W_EChb).Concat(W_WChb).Rotate(rot);
   break;
  case 2:
   Ec=false;
@@ -338,7 +338,7 @@ switch (C.lbl)
    DrawObj.Remove(O);
   foreach (var O in W_ECdo)
    DrawObj.Add(O);
-  WallHitBox=W_Shb.nu(W_EChb).nu(Wc ? W_WOhb : W_WChb).Rotate(rot);
+  WallHitBox=W_Shb.Concat(W_EChb).Concat(Wc ? W_WOhb : W_WChb).Rotate(rot);
   break;
 }
 }
@@ -350,17 +350,17 @@ return "GA.TSeg";
 
 protected internal TSeg()
 {
-me();
+init();
 }
 
 static TSeg()
 {
-Pre.im();
-TexSize.eg();
-E_Nhb.gj();
-E_Whb.gj();
-E_Ehb.gj();
-MapDrawObj1.hh();
+Pre.init();
+TexSize.init();
+E_Nhb.init();
+E_Whb.init();
+E_Ehb.init();
+MapDrawObj1.init();
 }
 
 }
@@ -378,7 +378,7 @@ internal static System.Collections.Generic.List<CFData.HitBoxT> StMapHB;
 internal static System.Collections.Generic.List<glObjectData.glObject> StDrawObjs;
 internal static glObjectData.glCObject MapDrawObj1;
 public const string Name="GA.Treasury";
-public void mf()
+public void init()
 {
  }
 
@@ -437,7 +437,7 @@ return Ok;
 
 public Treasury(ref REData.ConnectionT nC)
 {
-mf();
+init();
 System.Collections.Generic.List<CFData.HitBoxT> Walls;
 Walls=W_Nhb.ToList();
 Walls.Capacity=5;
@@ -474,7 +474,7 @@ return "GA.Treasury";
 
 protected internal Treasury()
 {
-mf();
+init();
 }
 
 static Treasury()
@@ -482,9 +482,9 @@ static Treasury()
 TW=7500;
 // Round(7500/2) gives a minimum door width of 3750.
 MinW=(ushort)PABCSystem.PABCSystem.Round(TW/2.0d);
-Pre.im();
-E_Shb.gj();
-MapDrawObj1.hh();
+Pre.init();
+E_Shb.init();
+MapDrawObj1.init();
 }
 
 }
@@ -497,7 +497,7 @@ internal static glObjectData.glCObject MapDrawObj1;
 internal static glObjectData.glObject F_do;
 internal static System.Collections.Generic.List<glObjectData.glObject> W_do;
 public const string Name="GA.StairTube";
-public void mw()
+public void init()
 {
  }
 
@@ -529,13 +529,13 @@ return "GA.StairTube";
 
 protected internal StairTube()
 {
-mw();
+init();
 }
 
 static StairTube()
 {
-Pre.im();
-MapDrawObj1.hh();
+Pre.init();
+MapDrawObj1.init();
 }
 
 }

@@ -20,12 +20,6 @@ public struct CameraT
 	public const double Speed=4, Boost=1.9;
 	///<summary> Скорость поворота вслед за курсором </summary>
 	public const double RotSpeed=0.0004;
-	public void ip()
-	{
-	}
-	public void iq()
-	{
-	}
 	public void init()
 	{
 	}

@@ -13,9 +13,5 @@ namespace REData
 		{
 			return "Коммуникисика";
 		}
-
-		public void ii()
-		{
-		}
 	}
 }

@@ -37,7 +37,7 @@ public partial class Dangeon
 	public double VRmlt;
 	///<summary>Решётка, содержащая связки позиция -> сегменты</summary>
 	public Dictionary<vec3i, List<Segment>> Regs;
-	public void il() => nCamera.ip();
+	public void init() => nCamera.init();
 	/// <summary> Возвращает список сегментов в точке или если их нет создаёт их </summary>
 	public List<Segment> SegmentsAt(vec3i p)
 	{
@@ -107,8 +107,8 @@ public partial class Dangeon
 		// Rooms is iterated through a copy, so the list may change during ticks.
 		foreach (Segment f in Rooms.ToList()) f.DangeonTick();
 	}
-	public static aw GetNewEntrance;
-	public static ax GetRandSegment;
+	public static EntranceBuilder GetNewEntrance;
+	public static SegmentPicker GetRandSegment;
 	/// <summary> Генерацию комнат выносим в отдельный, более низкоприоритетный поток </summary>
 	public void WaitRoomsCreation()
 	{
@@ -210,7 +210,7 @@ public partial class Dangeon
 	}
 	public Dangeon(ushort RegW, double MaxR, double VRmlt)
 	{
-		il();
+		init();
 		this.RegW = RegW;
 		this.MaxR = MaxR;
 		this.VRmlt = VRmlt;
@@ -232,15 +232,15 @@ public partial class Dangeon
 		WaitRoomsCreationThread.Abort();
 	}
 	public void Dispose() => destroy();
-	protected internal Dangeon() => il();
+	protected internal Dangeon() => init();
 }
 }
 namespace REData
 {
 /// <summary>Строит вход нового подземелья</summary>
-public delegate Segment aw(Dangeon D);
+public delegate Segment EntranceBuilder(Dangeon D);
 /// <summary>Подбирает помещение к свободному проходу или null</summary>
-public delegate Segment ax(ref ConnectionT C);
+public delegate Segment SegmentPicker(ref ConnectionT C);
 /// <summary>
 /// Матрица карты. DrawMap3D keeps its view in the projection matrix, so the map's own moves go to
 /// the model matrix, saved on PushMatrix and given back with the projection mode on PopMatrix.

@@ -25,22 +25,16 @@ public struct FloorData
 	public static FloorData Empty;
 	///отдельная матрица для поверхности
 	public GData.mtx3x3f SurfMtx;
-	public void ir()
-	{
-		slope.gl();
-		SurfMtx.fa();
-	}
-	public void it()
-	{
-	}
 	public void init()
 	{
+		slope.init();
+		SurfMtx.init();
 	}
 	/// <summary>
 	/// Runs once, before the first use of any static member, so Empty is prepared before it is
 	/// handed out.
 	/// </summary>
-	static FloorData() => Empty.ir();
+	static FloorData() => Empty.init();
 }
 /// <summary>Данные о возможной ширине данного помещения</summary>
 public struct WidthData
@@ -49,16 +43,13 @@ public struct WidthData
 	public ushort w;
 	/// <summary>Вероятность данного варианта</summary>
 	public double Rarity;
-	public void iu()
+	public void init()
 	{
 	}
 	public WidthData(ushort w, double Rarity)
 	{
 		this.w = w;
 		this.Rarity = Rarity;
-	}
-	public void iv()
-	{
 	}
 	/// <summary>
 	/// Rarity is compared as an exact double.

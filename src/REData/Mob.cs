@@ -3,12 +3,12 @@ namespace REData
 /// <summary> Агрессивные враждебные сущности </summary>
 public abstract class Mob : Entity
 {
-	public void iz()
+	public void init()
 	{
 	}
 	/// <summary>
 	/// Runs before any subclass constructor body.
 	/// </summary>
-	public Mob()=>iz();
+	public Mob()=>init();
 }
 }

@@ -87,7 +87,7 @@ namespace REData
 				double red = reg.X * 0.76452 + 100d;
 				double green = reg.Y * 0.65637 + 100d;
 				double blue = reg.Z * 0.347636 + 100d;
-				GData.gr.Rectangle(true,
+				GData.Shapes.Rectangle(true,
 					(float)(red - Math.Truncate(red)),
 					(float)(green - Math.Truncate(green)),
 					(float)(blue - Math.Truncate(blue)),

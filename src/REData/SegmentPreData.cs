@@ -20,10 +20,7 @@ public struct SegmentPreData
 	public byte ConN;
 	/// <summary>Section the Segment Belongs To </summary>
 	public List<vec3i> Regs;
-	public void im()
-	{
-	}
-	public void io()
+	public void init()
 	{
 	}
 	/// <summary>

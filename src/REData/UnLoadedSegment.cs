@@ -11,7 +11,7 @@ namespace REData
 /// </summary>
 public sealed class UnLoadedSegment : ISegment
 {
-	public void iw()
+	public void init()
 	{
 	}
 	public string ClassName()
@@ -21,7 +21,7 @@ public sealed class UnLoadedSegment : ISegment
 	public FloorData GetFloor(CameraT nCamera)
 	{
 		FloorData z = default(FloorData);
-		z.ir();
+		z.init();
 		// The local is replaced by the shared Empty floor, so every caller gets the same value.
 		z = FloorData.Empty;
 		return z;
@@ -49,6 +49,6 @@ public sealed class UnLoadedSegment : ISegment
 	{
 		throw new InvalidOperationException("Попытка нарисовать отгруженную комнату");
 	}
-	public UnLoadedSegment()=>iw();
+	public UnLoadedSegment()=>init();
 }
 }

@@ -61,7 +61,7 @@ namespace TCData
     {
         internal static Dictionary<Tuple<uint, uint>, List<Texture>> Walls = new Dictionary<Tuple<uint, uint>, List<Texture>>();
         internal static Dictionary<Tuple<uint, uint>, List<Texture>> Floors = new Dictionary<Tuple<uint, uint>, List<Texture>>();
-        public static Dictionary<Tuple<uint, uint>, List<Texture>> ow
+        public static Dictionary<Tuple<uint, uint>, List<Texture>> WallTextures
         {
             get
             {
@@ -73,7 +73,7 @@ namespace TCData
                 Walls = value;
             }
         }
-        public static Dictionary<Tuple<uint, uint>, List<Texture>> ox
+        public static Dictionary<Tuple<uint, uint>, List<Texture>> FloorTextures
         {
             get
             {

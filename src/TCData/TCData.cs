@@ -175,7 +175,7 @@ namespace TCData
 			randY = 0;
 			for (uint x = 0; x <= w - 1; x++) {
 				for (uint y = 0; y <= h - 1; y++) {
-					(new CFData.SColor()).def();
+					(new CFData.SColor()).init();
 					long cur = (x + y * w) * 3;
 					// The source is tiled by taking x and y modulo its width, which assumes a
 					// square image.

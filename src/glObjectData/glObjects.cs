@@ -136,7 +136,7 @@ namespace glObjectData
                 glVertex3d(t.X, t.Y, t.Z);
             glEnd();
         }
-        public void hh()
+        public void init()
         {
         }
         public void Finalizer()
@@ -297,7 +297,7 @@ namespace glObjectData
         }
         public static glCObject GetEllipseObj(bool Fill, float cr, float cg, float cb, float ca, float X, float Y, float W, float H, int pc)
         {
-            var tt = new glCObject((uint)(Fill ? GL_POLYGON : GL_LINE_LOOP), cr, cg, cb, ca, PABCSystem_implementation______.PABCSystem_implementation______.ConvertAll(gr.Ellipse(X, Y, W, H, pc), a => new vec3d(a.X, a.Y, 0)));
+            var tt = new glCObject((uint)(Fill ? GL_POLYGON : GL_LINE_LOOP), cr, cg, cb, ca, PABCSystem_implementation______.PABCSystem_implementation______.ConvertAll(Shapes.Ellipse(X, Y, W, H, pc), a => new vec3d(a.X, a.Y, 0)));
             return tt;
         }
 
@@ -352,7 +352,7 @@ namespace glObjectData
         }
         /// <summary>
         /// Builds the sphere as quads between neighbouring rows of the point grid returned by
-        /// gr.Sphere. There are pc*2 rows, and each row holds pc quads of 4 vertices, giving
+        /// Shapes.Sphere. There are pc*2 rows, and each row holds pc quads of 4 vertices, giving
         /// pc*pc*8 vertices in total.
         /// </summary>
         public static glCObject GetSphereObj(float cr, float cg, float cb, float ca, double X, double Y, double Z, double dX, double dY, double dZ, int pc)
@@ -360,7 +360,7 @@ namespace glObjectData
             // At least 2 is required so that both row and column counts give real quads.
             if (pc < 2) throw new ArgumentOutOfRangeException();
             var tt = new glCObject(GL_QUADS, cr, cg, cb, ca, new vec3d[Sqr(pc) * 8]);
-            var pts = gr.Sphere((float)X, (float)Y, (float)Z, (float)dX, (float)dY, (float)dZ, pc);
+            var pts = Shapes.Sphere((float)X, (float)Y, (float)Z, (float)dX, (float)dY, (float)dZ, pc);
             int k = 0;
             // jj trails i by one row. On the first pass it points at the last row, so the final
             // band wraps around and joins row pc*2-1 back to row 0.

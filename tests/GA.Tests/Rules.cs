@@ -149,7 +149,7 @@ namespace GA.Tests
 		public void MatrixTakesAVectorIntoItsRows()
 		{
 			var m = new mtx3x3f();
-			m.fa();
+			m.init();
 			var p = new vec3f(1, 2, 3) * m;
 			Assert.Equal((1f, 2f, 3f), (p.X, p.Y, p.Z));
 			p = new vec3f(1, 2, 3) * new mtx3x3f(new vec3f(0, 1, 0), new vec3f(1, 0, 0), new vec3f(0, 0, 2));
