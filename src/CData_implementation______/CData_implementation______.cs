@@ -27,7 +27,7 @@ namespace CData_implementation______
 
 		public const double CR = 5.5;
 
-		public const double Pi2 = 6.283185307179586;
+		public const double Pi2 = CFData.CFData.dPi;
 
 		/// <summary>
 		/// The full circle split into TC equal steps: 2π / 6 ≈ 1.047.

@@ -10,18 +10,13 @@ using CData;
 using VData;
 using REData;
 using OpenGL;
+using static OpenGL.OpenGL;
 using glObjectData;
 
 namespace GA
 {
 	public partial class Program
 	{
-		private const uint GL_DEPTH_TEST = 0x0B71;
-		private const uint GL_PROJECTION = 0x1701;
-		private const uint GL_MODELVIEW = 0x1700;
-		private const uint GL_COLOR_BUFFER_BIT = 0x4000;
-		private const uint GL_DEPTH_BUFFER_BIT = 0x0100;
-
 		public static vec3d nSp1;
 		public static vec3d nSp2;
 		public static object[] TempArgs1;
@@ -100,25 +95,23 @@ namespace GA
 		}
 		public static void DrawGameM0()
 		{
-			vec2i CurPos = new vec2i();
-			CurPos.init();
-			CurPos = GData.GData.GetCursorPos();
+			vec2i CurPos = GData.GData.GetCursorPos();
 			OpenGL.OpenGL.glClearColor(0, 0, 0, 0);
 			OpenGL.OpenGL.glClear(GL_COLOR_BUFFER_BIT | GL_DEPTH_BUFFER_BIT);
 			OpenGL.OpenGL.glLoadIdentity();
 			OpenGL.OpenGL.glEnable(GL_DEPTH_TEST);
 			OpenGL.OpenGL.glPushMatrix();
 				OpenGL.OpenGL.glMatrixMode(GL_PROJECTION);
-				OpenGL.OpenGL.gluPerspective(45.0f, (uint)GData.GData.WW / (double)(uint)GData.GData.WH, 0.1, double.MaxValue);
+				OpenGL.OpenGL.gluPerspective(45.0f, GData.GData.WW / (double)GData.GData.WH, 0.1, double.MaxValue);
 				int vpw = GData.GData.WW / 2 - 100;
-				double vph = (double)vpw / (uint)GData.GData.WW * (uint)GData.GData.WH;
-				OpenGL.OpenGL.glViewport((int)GData.GData.WW / 2 + 50, PABCSystem.PABCSystem.Round(((uint)GData.GData.WH - vph) / 2), PABCSystem.PABCSystem.Round(vpw), PABCSystem.PABCSystem.Round(vph));
+				double vph = (double)vpw / GData.GData.WW * GData.GData.WH;
+				OpenGL.OpenGL.glViewport(GData.GData.WW / 2 + 50, PABCSystem.PABCSystem.Round((GData.GData.WH - vph) / 2), PABCSystem.PABCSystem.Round(vpw), PABCSystem.PABCSystem.Round(vph));
 			OpenGL.OpenGL.glPopMatrix();
 			OpenGL.OpenGL.glLoadIdentity();
 			OpenGL.OpenGL.glDisable(GL_DEPTH_TEST);
 			OpenGL.OpenGL.glPushMatrix();
 				OpenGL.OpenGL.glMatrixMode(GL_MODELVIEW);
-				OpenGL.OpenGL.gluOrtho2D(0, (uint)GData.GData.WW, (uint)GData.GData.WH, 0);
+				OpenGL.OpenGL.gluOrtho2D(0, GData.GData.WW, GData.GData.WH, 0);
 				OpenGL.OpenGL.glViewport(0, 0, GData.GData.WW, GData.GData.WH);
 				VData.VData.M0B1.Draw();
 				VData.VData.M0B2.Draw();
@@ -138,17 +131,15 @@ namespace GA
 		}
 		public static void DrawGameM1()
 		{
-			CameraT Camera = new CameraT();
-			Camera.init();
-			Camera = VData.VData.Camera;
+			CameraT Camera = VData.VData.Camera;
 			OpenGL.OpenGL.glLoadIdentity();
 			OpenGL.OpenGL.glEnable(GL_DEPTH_TEST);
 			OpenGL.OpenGL.glPushMatrix();
 				OpenGL.OpenGL.glMatrixMode(GL_PROJECTION);
 				// The far plane is 256 * 1024 = 262144, comfortably beyond the 8500 orbit
 				// distance. Only the player's room is drawn.
-				OpenGL.OpenGL.gluPerspective(45.0f, (uint)GData.GData.WW / (double)(uint)GData.GData.WH, 256.0, 256.0*1024);
-				SetUpCamera(Camera.X, Camera.Y, Camera.Z-50, Camera.RotX, Camera.RotY, (float)8500);
+				OpenGL.OpenGL.gluPerspective(45.0f, GData.GData.WW / (double)GData.GData.WH, 256.0, 256.0*1024);
+				SetUpCamera(Camera.X, Camera.Y, Camera.Z-CFData.CFData.CameraHover, Camera.RotX, Camera.RotY, CFData.CFData.CameraHeigth);
 				Segment PlayerRoom = Camera.PlayerRoom;
 				PlayerRoom.Draw(0, 0);
 				// With -Z as up, subtracting PlayerR raises the centre. The sphere of radius
@@ -156,14 +147,8 @@ namespace GA
 				Shapes.Sphere(true, 1,0,0,1,(float)Camera.X, (float)Camera.Y, (float)(-VData.VData.PlayerR + Camera.Z), (float)VData.VData.PlayerR, (float)VData.VData.PlayerR, (float)VData.VData.PlayerR, 15);
 				if (CFData.CFData.LHShow)
 				{
-					FloorData Floor = new FloorData();
-					mtx3x3f SurfMtx = new mtx3x3f();
-					vec3f P = new vec3f();
-					Floor.init();
-					SurfMtx.init();
-					P.init();
-					Floor = Camera.PlayerRoom.GetFloor(Camera);
-					SurfMtx = Floor.SurfMtx;					
+					FloorData Floor = Camera.PlayerRoom.GetFloor(Camera);
+					mtx3x3f SurfMtx = Floor.SurfMtx;					
 					// Debug axes 100 units long, drawn red, green and blue for X, Y and Z, from
 					// the sphere centre.
 					Shapes.Lines(1,0,0,1, new vec3d(Camera.X, Camera.Y,-VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X+100, Camera.Y, -VData.VData.PlayerR + Camera.Z));
@@ -172,7 +157,7 @@ namespace GA
 					// The direction (dx, dy, dz) is taken into the floor's surface basis. Each
 					// component then scales one row of SurfMtx, so the three lines show the motion
 					// along each surface axis.
-					P = new vec3f((float)Camera.dx, (float)Camera.dy, (float)Camera.dz) * SurfMtx;
+					vec3f P = new vec3f((float)Camera.dx, (float)Camera.dy, (float)Camera.dz) * SurfMtx;
 					Shapes.Lines(1,0,0,1, new vec3d(Camera.X, Camera.Y, -VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X + SurfMtx.a00 * P.X, Camera.Y + SurfMtx.a01 * P.X, -VData.VData.PlayerR + Camera.Z + SurfMtx.a02 * P.X));
 					Shapes.Lines(0,1,0,1, new vec3d(Camera.X, Camera.Y, -VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X + SurfMtx.a10 * P.Y, Camera.Y + SurfMtx.a11 * P.Y, -VData.VData.PlayerR + Camera.Z + SurfMtx.a12 * P.Y));
 					Shapes.Lines(0,0,1,1, new vec3d(Camera.X, Camera.Y, -VData.VData.PlayerR + Camera.Z), new vec3d(Camera.X + SurfMtx.a20 * P.Z, Camera.Y + SurfMtx.a21 * P.Z, -VData.VData.PlayerR + Camera.Z + SurfMtx.a22 * P.Z));
@@ -185,7 +170,7 @@ namespace GA
 			OpenGL.OpenGL.glDisable(GL_DEPTH_TEST);
 			OpenGL.OpenGL.glPushMatrix();
 				OpenGL.OpenGL.glMatrixMode(GL_MODELVIEW);
-				OpenGL.OpenGL.gluOrtho2D(0, (uint)GData.GData.WW, (uint)GData.GData.WH, 0);
+				OpenGL.OpenGL.gluOrtho2D(0, GData.GData.WW, GData.GData.WH, 0);
 				OpenGL.OpenGL.glViewport(0, 0, GData.GData.WW, GData.GData.WH);
 				OpenGL.OpenGL.glDisable(GL_DEPTH_TEST);
 				CData.Currsor2.Draw(VData.VData.MP);
@@ -199,25 +184,23 @@ namespace GA
 		}
 		public static void DrawMap3D()
 		{
-			CameraT Camera = new CameraT();
-			Camera.init();
 			OpenGL.OpenGL.glLoadIdentity();
 			OpenGL.OpenGL.glEnable(GL_DEPTH_TEST);
 			OpenGL.OpenGL.glPushMatrix();
 			OpenGL.OpenGL.glMatrixMode(GL_PROJECTION);
 			// The far plane is 256 * 0x10000 = 16777216. That reaches past the 255000 orbit
 			// distance used below.
-			OpenGL.OpenGL.gluPerspective(45.0f, (double)(uint)GData.GData.WW / (double)(uint)GData.GData.WH, 256, 256 * 0x10000);
-			Camera = VData.VData.Camera;
-			SetUpCamera(0, 0, 0, Camera.RotX, Camera.RotY, (float)255000);
+			OpenGL.OpenGL.gluPerspective(45.0f, (double)GData.GData.WW / GData.GData.WH, 256, 256 * 0x10000);
+			CameraT Camera = VData.VData.Camera;
+			SetUpCamera(0, 0, 0, Camera.RotX, Camera.RotY, 255000);
 			Shapes.Lines(1, 0, 0, 1, new vec3d(0, 0, 0), new vec3d(0, 0, -3000));
-			VData.VData.PlayerDangeon.DrawMap((float)Camera.X, (float)Camera.Y, (float)Camera.Z, (float)1500000);
+			VData.VData.PlayerDangeon.DrawMap((float)Camera.X, (float)Camera.Y, (float)Camera.Z, 1500000);
 			OpenGL.OpenGL.glPopMatrix();
 			OpenGL.OpenGL.glLoadIdentity();
 			OpenGL.OpenGL.glDisable(GL_DEPTH_TEST);
 			OpenGL.OpenGL.glPushMatrix();
 			OpenGL.OpenGL.glMatrixMode(GL_MODELVIEW);
-			OpenGL.OpenGL.gluOrtho2D(0, (uint)GData.GData.WW, (uint)GData.GData.WH, 0);
+			OpenGL.OpenGL.gluOrtho2D(0, GData.GData.WW, GData.GData.WH, 0);
 			OpenGL.OpenGL.glViewport(0, 0, GData.GData.WW, GData.GData.WH);
 			OpenGL.OpenGL.glDisable(GL_DEPTH_TEST);
 			CData.Currsor2.Draw(VData.VData.MP);
@@ -268,7 +251,7 @@ namespace GA
 		public static void Init()
 		{
 			CameraTracking.Start();
-			GData.GData.MF = new MyFormType(0, 0, (int)GData.GData.WW, (int)GData.GData.WH, 15, FormInit, Redrawing);
+			GData.GData.MF = new MyFormType(0, 0, GData.GData.WW, GData.GData.WH, 15, FormInit, Redrawing);
 			GData.GData.MF.WindowState = FormWindowState.Maximized;
     		GData.GData.MF.FormBorderStyle = FormBorderStyle.None;
     		GData.GData.MF.Icon = System.Drawing.Icon.FromHandle(new Bitmap(1, 1).GetHicon());

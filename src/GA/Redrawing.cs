@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using GData;
 using REData;
+using static OpenGL.OpenGL;
 using static PABCSystem.PABCSystem;
 
 namespace GA

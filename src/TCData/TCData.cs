@@ -105,7 +105,7 @@ namespace TCData
 			int count = PABCSystem.PABCSystem.Round((double)(w * h) / (300 + PABCSystem.PABCSystem.Random(21)));
 			for (int i = 1; i <= count; i++)
 			{
-				li.Add(new GData.vec3d(PABCSystem.PABCSystem.Random() * (w + 60) - 30, PABCSystem.PABCSystem.Random() * (h + 60) - 30, 30.0 + CFData.CFData.Rand(20.0)));
+				li.Add(new GData.vec3d(PABCSystem.PABCSystem.Random() * (w + 60) - 30, PABCSystem.PABCSystem.Random() * (h + 60) - 30, SrMRad + CFData.CFData.Rand(MRad)));
             }
 			// Blobs are painted from largest radius to smallest, so smaller ones are drawn over
 			// larger ones.
@@ -113,8 +113,7 @@ namespace TCData
                 if (li.Count == 0) {
 					break;
 				}
-				GData.vec3d max = new GData.vec3d();
-				max = new GData.vec3d(0.0, 0.0, 0.0);
+				GData.vec3d max = new GData.vec3d(0.0, 0.0, 0.0);
                 foreach (GData.vec3d item in li)
                 {
                     if (item.Z > max.Z)
@@ -127,13 +126,13 @@ namespace TCData
 				{
 					// Columns and rows more than 50 away are skipped before the exact distance
 					// test.
-					if (!(PABCSystem.PABCSystem.Abs(max.X - x) > 50.0)) {
+					if (!(PABCSystem.PABCSystem.Abs(max.X - x) > MaxMRad)) {
 						for (uint y = 0; y <= h - 1; y++)
 						{
-							if (!(PABCSystem.PABCSystem.Abs(max.Y - y) > 50.0)) {
+							if (!(PABCSystem.PABCSystem.Abs(max.Y - y) > MaxMRad)) {
 								long cur = (x + y * w) * 3;
 								double rad = PABCSystem.PABCSystem.Sqrt(PABCSystem.PABCSystem.Sqr(max.X - x) + PABCSystem.PABCSystem.Sqr(max.Y - y));
-                                if (rad > 50.0)
+                                if (rad > MaxMRad)
                                 {
                                     continue;
                                 }
@@ -152,7 +151,7 @@ namespace TCData
 								// The blend weight is close to 1 within radius 30. Beyond 30 the
 								// base is negative, so Power gives NaN and the check below skips
 								// that pixel.
-								double time2 = PABCSystem.PABCSystem.Power(1.0 - rad / 30.0, 0.01);
+								double time2 = PABCSystem.PABCSystem.Power(1.0 - rad / SrMRad, 0.01);
 								if (time2 > 0.0) pattern[cur] = (byte)PABCSystem.PABCSystem.Round((pattern[cur] + (col - pattern[cur]) * time2));
 							}
 						}
