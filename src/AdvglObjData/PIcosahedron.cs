@@ -30,9 +30,8 @@ public struct PIcosahedron : glObject
 		// world.
 		glPushMatrix(); glTranslatef((float)X, (float)Y, (float)Z);
 		glBegin(GL_TRIANGLES);
-		PTriangle glObj = new PTriangle(); glObj.init();
 		// All triangles are sent inside a single glBegin/glEnd pair.
-		foreach (PTriangle Tri in Triangles) {glObj = Tri; glObj.SetPoints();}
+		foreach (PTriangle Tri in Triangles) Tri.SetPoints();
 		glEnd(); glPopMatrix();
 	}
 	/// <summary>
@@ -41,9 +40,7 @@ public struct PIcosahedron : glObject
 	/// </summary>
 	internal Cvec3d ATP(float aX, float aY)
 	{
-		Cvec3d vec = new Cvec3d(); vec.init();
-		vec = new Cvec3d(-dX * Cos(aX) * Cos(aY), -dY * Sin(aX) * Cos(aY), dZ * Sin(aY), (float)(cr + Rand(dcr)), (float)(cg + Rand(dcg)), (float)(cb + Rand(dcb)), (float)(ca + Rand(dca)));
-		return vec;
+		return new Cvec3d(-dX * Cos(aX) * Cos(aY), -dY * Sin(aX) * Cos(aY), dZ * Sin(aY), (float)(cr + Rand(dcr)), (float)(cg + Rand(dcg)), (float)(cb + Rand(dcb)), (float)(ca + Rand(dca)));
 	}
 	/// <summary>
 	/// Projects the midpoint direction of two surface points back onto the ellipsoid; dX, dY and dZ
@@ -52,12 +49,9 @@ public struct PIcosahedron : glObject
 	/// </summary>
 	internal Cvec3d SSP(Cvec3d p1, Cvec3d p2)
 	{
-		Cvec3d vec = new Cvec3d(); vec.init();
-		vec3d c = new vec3d(); c.init();
-		c = new vec3d((p1.X + p2.X) / dX, (p1.Y + p2.Y) / dY, (p1.Z + p2.Z) / dZ);
+		vec3d c = new vec3d((p1.X + p2.X) / dX, (p1.Y + p2.Y) / dY, (p1.Z + p2.Z) / dZ);
 		double ll = Sqrt(Sqr(c.X) + Sqr(c.Y) + Sqr(c.Z));
-		vec = new Cvec3d(c.X / ll * dX, c.Y / ll * dY, c.Z / ll * dZ, (float)(cr + Rand(dcr)), (float)(cg + Rand(dcg)), (float)(cb + Rand(dcb)), (float)(ca + Rand(dca)));
-		return vec;
+		return new Cvec3d(c.X / ll * dX, c.Y / ll * dY, c.Z / ll * dZ, (float)(cr + Rand(dcr)), (float)(cg + Rand(dcg)), (float)(cb + Rand(dcb)), (float)(ca + Rand(dca)));
 	}
 	/// <summary>
 	/// Splits every triangle into four, so the count is multiplied by 4 per call.
@@ -65,13 +59,9 @@ public struct PIcosahedron : glObject
 	public void BiSect()
 	{
 		List<PTriangle> nT = new List<PTriangle>(Triangles.Count * 4);
-		PTriangle c = new PTriangle(); c.init();
-		foreach (PTriangle t in Triangles)
+		foreach (PTriangle c in Triangles)
 		{
-			c = t;
-			Cvec3d p1 = new Cvec3d(), p2 = new Cvec3d(), p3 = new Cvec3d();
-			p1.init(); p2.init(); p3.init();
-			p1 = SSP(c.p1, c.p2); p2 = SSP(c.p2, c.p3); p3 = SSP(c.p3, c.p1);
+			Cvec3d p1 = SSP(c.p1, c.p2), p2 = SSP(c.p2, c.p3), p3 = SSP(c.p3, c.p1);
 			nT.Add(new PTriangle(c.p1, p1, p3));
 			nT.Add(new PTriangle(c.p2, p1, p2));
 			nT.Add(new PTriangle(c.p3, p2, p3));
@@ -84,13 +74,12 @@ public struct PIcosahedron : glObject
 	/// </summary>
 	public PIcosahedron(double X, double Y, double Z, double dX, double dY, double dZ, float cr, float cg, float cb, float ca, float dcr, float dcg, float dcb, float dca) : this()
 	{
-		Cvec3d C = new Cvec3d(); C.init(); Cvec3d B = new Cvec3d(); B.init();
 		this.X = X; this.Y = Y; this.Z = Z;
 		this.dX = dX; this.dY = dY; this.dZ = dZ;
 		this.cr = cr; this.cg = cg; this.cb = cb; this.ca = ca;
 		this.dcr = dcr; this.dcg = dcg; this.dcb = dcb; this.dca = dca;
-		C = new Cvec3d(0, 0, -dZ, (float)(cr + Rand(dcr)), (float)(cg + Rand(dcg)), (float)(cb + Rand(dcb)), (float)(ca + Rand(dca)));
-		B = new Cvec3d(0, 0, dZ, (float)(cr + Rand(dcr)), (float)(cg + Rand(dcg)), (float)(cb + Rand(dcb)), (float)(ca + Rand(dca)));
+		Cvec3d C = new Cvec3d(0, 0, -dZ, (float)(cr + Rand(dcr)), (float)(cg + Rand(dcg)), (float)(cb + Rand(dcb)), (float)(ca + Rand(dca)));
+		Cvec3d B = new Cvec3d(0, 0, dZ, (float)(cr + Rand(dcr)), (float)(cg + Rand(dcg)), (float)(cb + Rand(dcb)), (float)(ca + Rand(dca)));
 		Cvec3d[] A = new Cvec3d[5] {new Cvec3d(), new Cvec3d(), new Cvec3d(), new Cvec3d(), new Cvec3d() };
 		Cvec3d[] H = new Cvec3d[5] {new Cvec3d(), new Cvec3d(), new Cvec3d(), new Cvec3d(), new Cvec3d() };
 		// atan(0.5) is the latitude of the two five-vertex rings of a regular icosahedron. The

@@ -58,12 +58,12 @@ private class HitMark
 }
 
 /// <summary>Точка пересечения прямой центров с отрезком фигуры</summary>
-private struct tmpStru
+private struct Crossing
 {
 	public bool fst;
 	public byte idx;
 	public float l;
-	public tmpStru(bool fst, byte idx, float l)
+	public Crossing(bool fst, byte idx, float l)
 	{
 		this.fst = fst;
 		this.idx = idx;
@@ -563,7 +563,6 @@ while (cont && n <= 3)// Защита от вечного цикла
 /// <param name="HB2l">!!! СВязанный временной список HitBoxT фигуры 2</param>
 /// <returns>Результат выполнения: true - пересекаются, false - не пересекаются</returns>
 public static bool TRI(List<HitBoxT> HB1l, List<HitBoxT> HB2l) {
-	const bool d=true;
 	var Res=false;
 	SLine sl=new SLine();
 	vec2f c1=default(vec2f);
@@ -580,7 +579,7 @@ public static bool TRI(List<HitBoxT> HB1l, List<HitBoxT> HB2l) {
 	if (Single.IsNaN(sl.a)) {Res=true;}
 	else
 	{
-		var ln=new List<tmpStru>();//Динамичный список
+		var ln=new List<Crossing>();//Динамичный список
 		// Crossing points are stored as their position along the centre line, with c1 at 0 and c2
 		// at 1.
 		float Dist=sl.XYSwaped ? (c2.Y-c1.Y) : (c2.X-c1.X);//Двигаемая дистанция по направлению прямой
@@ -590,21 +589,20 @@ public static bool TRI(List<HitBoxT> HB1l, List<HitBoxT> HB2l) {
 			var Sp=Isept(SLine.LineData(HB.p1,HB.p2),sl);
 			// Only crossings inside a side are kept, so the indices run along the line in order.
 			if (POL(HB.p1,HB.p2,Sp,HB.p1.X==HB.p2.X,HB.p1.Y==HB.p2.Y))//Если точка пересечения попадает в отрезок
-				ln.Add(new tmpStru(true,(byte)i,sl.XYSwaped ? (Sp.Y-c1.Y)/Dist : (Sp.X-c1.X)/Dist));
+				ln.Add(new Crossing(true,(byte)i,sl.XYSwaped ? (Sp.Y-c1.Y)/Dist : (Sp.X-c1.X)/Dist));
 		}
 		for(int i=0; i<HB2l.Count; i++)//Попадание во вторую фигуру
 		{
 			var HB=HB2l[i];
 			var Sp=Isept(SLine.LineData(HB.p1,HB.p2),sl);
 			if (POL(HB.p1,HB.p2,Sp,HB.p1.X==HB.p2.X,HB.p1.Y==HB.p2.Y))
-				ln.Add(new tmpStru(false,(byte)i,sl.XYSwaped ? (Sp.Y-c1.Y)/Dist : (Sp.X-c1.X)/Dist));
+				ln.Add(new Crossing(false,(byte)i,sl.XYSwaped ? (Sp.Y-c1.Y)/Dist : (Sp.X-c1.X)/Dist));
 		}
 		var Cdir1=false;//Установка в начальное положение
 		var Cdir2=false;//Установка в начальное положение
 		while (ln.Count>0)
 		{
-			tmpStru TIK=new tmpStru();
-			TIK=ln[0];
+			Crossing TIK=ln[0];
 			for(int i=1; i<ln.Count; i++)//Получение ближайшей точки
 				if (ln[i].l<TIK.l)
 					TIK=ln[i];
@@ -614,7 +612,7 @@ public static bool TRI(List<HitBoxT> HB1l, List<HitBoxT> HB2l) {
 				Cdir1=!Cdir1;
 			else
 				Cdir2=!Cdir2;
-			if (Cdir1 && d && Cdir2 && d)// ---++---> Timeline
+			if (Cdir1 && Cdir2)// ---++---> Timeline
             {
                 Res = true;
                 break;

@@ -14,19 +14,14 @@ namespace CFData_implementation______
 	{
 		public static vec2f Rotate(this vec2f Self, float rot)
 		{
-			vec2f result=default(vec2f);
-			
 			float x=Self.X;
 			float y=Self.Y;
 			CFData.CFData.Rotate(ref x,ref y,rot);
-			result=new vec2f(x,y);
-			return result;
+			return new vec2f(x,y);
 		}
 		public static vec2i Round(this vec2f Self)
 		{
-			vec2i result=default(vec2i);
-			result=new vec2i(PABCSystem.PABCSystem.Round(Self.X),PABCSystem.PABCSystem.Round(Self.Y));
-			return result;
+			return new vec2i(PABCSystem.PABCSystem.Round(Self.X),PABCSystem.PABCSystem.Round(Self.Y));
 		}
 		/// <summary>
 		/// Rotates Self about axis vec by angle w through the unit quaternion (vec*sin(w/2),
@@ -35,7 +30,6 @@ namespace CFData_implementation______
 		/// </summary>
 		public static vec3f Rotate(this vec3f Self, vec3f vec, float w)
 		{
-			vec3f result=default(vec3f);
 			// Quaternion rotation uses the half angle, so a w of pi gives sin 1 and cos 0 here.
 			w/=2.0f;
 			vec*=(float)(Sin(w));
@@ -61,29 +55,23 @@ namespace CFData_implementation______
 			// The matrix is applied as its transpose, with the w terms signed opposite to the
 			// usual layout. For axis (0,0,1) and w = pi/2, point (1,0,0) maps to (0,-1,0).
 			// Changing the signs reverses the turn for every caller.
-			result=new vec3f(
+			return new vec3f(
 	(1-(y_y_s+z_z_s))*Self.X+(x_y_s+w_z_s)*Self.Y+(x_z_s-w_y_s)*Self.Z,
 	(x_y_s-w_z_s)*Self.X+(1-(x_x_s+z_z_s))*Self.Y+(y_z_s+w_x_s)*Self.Z,
-	(x_z_s+w_y_s)*Self.X+(y_z_s-w_x_s)*Self.Y+(1-(x_x_s+y_y_s))*Self.Z);
-	return result;}
+	(x_z_s+w_y_s)*Self.X+(y_z_s-w_x_s)*Self.Y+(1-(x_x_s+y_y_s))*Self.Z);}
 		/// <summary>
 		/// Turns only X and Y in the plane, and Z is kept as is.
 		/// </summary>
 		public static vec3f RotateZ(this vec3f Self, float rot)
 		{
-			vec3f result=default(vec3f);
-			
 			float x=Self.X;
 			float y=Self.Y;
 			CFData.CFData.Rotate(ref x,ref y,rot);
-			result=new vec3f(x,y,Self.Z);
-			return result;
+			return new vec3f(x,y,Self.Z);
 		}
 		public static vec3i Round(this vec3f Self)
 		{
-			vec3i result=default(vec3i);
-			result=new vec3i(PABCSystem.PABCSystem.Round(Self.X),PABCSystem.PABCSystem.Round(Self.Y),PABCSystem.PABCSystem.Round(Self.Z));
-			return result;
+			return new vec3i(PABCSystem.PABCSystem.Round(Self.X),PABCSystem.PABCSystem.Round(Self.Y),PABCSystem.PABCSystem.Round(Self.Z));
 		}
 		/// <summary>
 		/// The angle arrives as float and is widened to double, so a double-precision caller gets
@@ -91,19 +79,14 @@ namespace CFData_implementation______
 		/// </summary>
 		public static vec2d Rotate(this vec2d Self, float rot)
 		{
-			vec2d result=default(vec2d);
-			
 			double x=Self.X;
 			double y=Self.Y;
 			CFData.CFData.Rotate(ref x,ref y,(double)rot);
-			result=new vec2d(x,y);
-			return result;
+			return new vec2d(x,y);
 		}
 		public static vec2i Round(this vec2d Self)
 		{
-			vec2i result=default(vec2i);
-			result=new vec2i(PABCSystem.PABCSystem.Round(Self.X),PABCSystem.PABCSystem.Round(Self.Y));
-			return result;
+			return new vec2i(PABCSystem.PABCSystem.Round(Self.X),PABCSystem.PABCSystem.Round(Self.Y));
 		}
 		/// <summary>
 		/// Double-precision copy of the vec3f axis rotation, with the same half-angle and
@@ -111,7 +94,6 @@ namespace CFData_implementation______
 		/// </summary>
 		public static vec3d Rotate(this vec3d Self, vec3d vec, double w)
 		{
-			vec3d result=default(vec3d);
 			w/=2.0;
 			vec*=(double)(Sin(w));
 			w=Cos(w);
@@ -131,26 +113,20 @@ namespace CFData_implementation______
 			var w_y_s=w*y_s;
 			var w_z_s=w*z_s;
 			
-			result=new vec3d(
+			return new vec3d(
 	(1-(y_y_s+z_z_s))*Self.X+(x_y_s+w_z_s)*Self.Y+(x_z_s-w_y_s)*Self.Z,
 	(x_y_s-w_z_s)*Self.X+(1-(x_x_s+z_z_s))*Self.Y+(y_z_s+w_x_s)*Self.Z,
-	(x_z_s+w_y_s)*Self.X+(y_z_s-w_x_s)*Self.Y+(1-(x_x_s+y_y_s))*Self.Z);
-	return result;}
+	(x_z_s+w_y_s)*Self.X+(y_z_s-w_x_s)*Self.Y+(1-(x_x_s+y_y_s))*Self.Z);}
 		public static vec3d RotateZ(this vec3d Self, double rot)
 		{
-			vec3d result=default(vec3d);
-			
 			double x=Self.X;
 			double y=Self.Y;
 			CFData.CFData.Rotate(ref x,ref y,rot);
-			result=new vec3d(x,y,Self.Z);
-			return result;
+			return new vec3d(x,y,Self.Z);
 		}
 		public static vec3i Round(this vec3d Self)
 		{
-			vec3i result=default(vec3i);
-			result=new vec3i(PABCSystem.PABCSystem.Round(Self.X),PABCSystem.PABCSystem.Round(Self.Y),PABCSystem.PABCSystem.Round(Self.Z));
-			return result;
+			return new vec3i(PABCSystem.PABCSystem.Round(Self.X),PABCSystem.PABCSystem.Round(Self.Y),PABCSystem.PABCSystem.Round(Self.Z));
 		}
 		/// <summary>
 		/// Same axis rotation as the vec3d overload. TX and TY pass through unchanged and only X, Y
@@ -158,7 +134,6 @@ namespace CFData_implementation______
 		/// </summary>
 		public static Tvec3d Rotate(this Tvec3d Self, vec3d vec, double w)
 		{
-			Tvec3d result=default(Tvec3d);
 			w/=2.0;
 			vec*=(double)(Sin(w));
 			w=Cos(w);
@@ -178,50 +153,38 @@ namespace CFData_implementation______
 			var w_y_s=w*y_s;
 			var w_z_s=w*z_s;
 			
-			result=new Tvec3d(
+			return new Tvec3d(
 	(1-(y_y_s+z_z_s))*Self.X+(x_y_s+w_z_s)*Self.Y+(x_z_s-w_y_s)*Self.Z,
 	(x_y_s-w_z_s)*Self.X+(1-(x_x_s+z_z_s))*Self.Y+(y_z_s+w_x_s)*Self.Z,
-	(x_z_s+w_y_s)*Self.X+(y_z_s-w_x_s)*Self.Y+(1-(x_x_s+y_y_s))*Self.Z,Self.TX,Self.TY);
-	return result;}
+	(x_z_s+w_y_s)*Self.X+(y_z_s-w_x_s)*Self.Y+(1-(x_x_s+y_y_s))*Self.Z,Self.TX,Self.TY);}
 		/// <summary>
 		/// TX and TY are copied, not rotated.
 		/// </summary>
 		public static Tvec3d RotateZ(this Tvec3d Self, double rot)
 		{
-			Tvec3d result=default(Tvec3d);
-			
 			double x=Self.X;
 			double y=Self.Y;
 			CFData.CFData.Rotate(ref x,ref y,rot);
-			result=new Tvec3d(x,y,Self.Z,Self.TX,Self.TY);
-			return result;
+			return new Tvec3d(x,y,Self.Z,Self.TX,Self.TY);
 		}
 		public static HitBoxT add(HitBoxT HB, vec2f p)
 		{
-			HitBoxT result=default(HitBoxT);
-			result=new HitBoxT(HB.p1+p,HB.p2+p);
-			return result;
+			return new HitBoxT(HB.p1+p,HB.p2+p);
 		}
 		public static HitBoxT sub(this HitBoxT HB, vec2f p)
 		{
-			HitBoxT result=default(HitBoxT);
-			result=new HitBoxT(HB.p1-p,HB.p2-p);
-			return result;
+			return new HitBoxT(HB.p1-p,HB.p2-p);
 		}
 		public static HitBoxT mul(HitBoxT HB, float r)
 		{
-			HitBoxT result=default(HitBoxT);
-			result=new HitBoxT(HB.p1*r,HB.p2*r);
-			return result;
+			return new HitBoxT(HB.p1*r,HB.p2*r);
 		}
 		/// <summary>
 		/// A zero r gives infinite or NaN corners, because float division does not throw.
 		/// </summary>
 		public static HitBoxT div(HitBoxT HB, float r)
 		{
-			HitBoxT result=default(HitBoxT);
-			result=new HitBoxT(HB.p1/r,HB.p2/r);
-			return result;
+			return new HitBoxT(HB.p1/r,HB.p2/r);
 		}
 		/// <summary>
 		/// Only the two corners turn, and p1 and p2 are not re-sorted. After a turn p1 may no
@@ -230,15 +193,11 @@ namespace CFData_implementation______
 		/// </summary>
 		public static HitBoxT Rotate(this HitBoxT Self, float rot)
 		{
-			HitBoxT result=default(HitBoxT);
-			result=new HitBoxT(Rotate(Self.p1,rot),Rotate(Self.p2,rot));
-			return result;
+			return new HitBoxT(Rotate(Self.p1,rot),Rotate(Self.p2,rot));
 		}
 		public static HitBoxT Round(this HitBoxT Self)
 		{
-			HitBoxT result=default(HitBoxT);
-			result=new HitBoxT(Round(Self.p1),Round(Self.p2));
-			return result;
+			return new HitBoxT(Round(Self.p1),Round(Self.p2));
 		}
 		/// <summary>
 		/// Picks one element using a count and then a second walk to that index, so a lazy sequence
@@ -735,9 +694,7 @@ for (var i = 0; i < Self.Count(); ++i)
 		/// </summary>
 		public static ChainHBT Chain(HitBoxT a)
 		{
-			
-var A=a;
-			return new ChainHBT(A, false);
+			return new ChainHBT(a, false);
 		}
 	}
 }

@@ -37,10 +37,7 @@ public sealed class Slime : Mob
 	}
 	public override string ClassName()
 	{
-		// Returns the same text as Name.
-		string hm = "";
-		hm = "GA.Slime";
-		return hm;
+		return Name;
 	}
 	public override void Tick()
 	{

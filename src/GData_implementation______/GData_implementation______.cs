@@ -6,10 +6,10 @@ namespace GData_implementation______ {
         /// Uses the desktop window rectangle, which gives the primary screen size.
         /// </summary>
         public static void InitScreenSize() {
-            var rct___2 = new System.Drawing.Rectangle();
-            GData.GData.GetWindowRect(GData.GData.GetDesktopWindow(), ref rct___2);
-            GData.GData.WW = (ushort)(rct___2.Width);
-            GData.GData.WH = (ushort)(rct___2.Height);
+            var rect = new System.Drawing.Rectangle();
+            GData.GData.GetWindowRect(GData.GData.GetDesktopWindow(), ref rect);
+            GData.GData.WW = (ushort)(rect.Width);
+            GData.GData.WH = (ushort)(rect.Height);
         }
     }
 }

@@ -132,18 +132,14 @@ namespace RData
             }
 
 
-            {var _init_ = new vec2f[4];
-             for(int _i = 0; _i < 4; _i+=1) _init_[_i].init();
-             Epr = _init_;}
+            Epr = new vec2f[4];
             // Epr and Wpr are the two wall polylines relative to the connection centre p; ends 0
             // and 3 are the connection corners, and the middle points are filled in below.
             Epr[0] = CF2.HB.p1 - p;
             Epr[3] = nC.HB.p2 - p;
 
 
-            {var _init_ = new vec2f[4];
-             for(int _i = 0; _i < 4; _i+=1) _init_[_i].init();
-             Wpr = _init_;}
+            Wpr = new vec2f[4];
             Wpr[0] = nC.HB.p1 - p;
             Wpr[3] = CF2.HB.p2 - p;
 
@@ -284,9 +280,7 @@ namespace RData
 
             MapDrawObj.Add(new glCObject(9, 0.5f, 0, 0.5f, 1, Res));
 
-            {var _init_ = new Tvec3d[PABCSystem.PABCSystem.High(Res)+1];
-             for(int _i = 0; _i < PABCSystem.PABCSystem.High(Res)+1; _i+=1) _init_[_i].init();
-             _Res = _init_;}
+            _Res = new Tvec3d[PABCSystem.PABCSystem.High(Res)+1];
             for(int i = 0, _to = PABCSystem.PABCSystem.High(Res); i <= _to; i++)
             {
                 // Floor UVs are measured from the first point, one repeat per 5*CL units.

@@ -414,9 +414,7 @@ namespace RData
     }
     public override string ClassName()//virtual
     {
-      var result = "";
-      result = "GA.EntranceT1";
-      return result;
+      return "GA.EntranceT1";
     }
   }
 }

@@ -20,11 +20,8 @@ public sealed class UnLoadedSegment : ISegment
 	}
 	public FloorData GetFloor(CameraT nCamera)
 	{
-		FloorData z = default(FloorData);
-		z.init();
-		// The local is replaced by the shared Empty floor, so every caller gets the same value.
-		z = FloorData.Empty;
-		return z;
+		// Every caller gets the same shared Empty floor.
+		return FloorData.Empty;
 	}
 	public List<HitBoxT> GetAllHB() => new List<HitBoxT>();
 	public void Draw(float dx, float dy)

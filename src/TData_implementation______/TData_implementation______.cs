@@ -14,8 +14,7 @@ namespace TData_implementation______ {
                 char c = (char)(bRead.ReadByte() * 256 + bRead.ReadByte());
                 byte[,] map = new byte[8, 12];
                 {
-                    byte _var9_iter_12 = 11;
-                    for (byte b = 0; b <= _var9_iter_12; b++) {
+                    for (byte b = 0; b <= 11; b++) {
                         byte letMap = bRead.ReadByte();
                         // The most significant bit goes to column 7, so bit value 0x80 sets
                         // map[7,row] and 0x01 sets map[0,row].

@@ -4,17 +4,15 @@ namespace __RunMode_implementation______ {
             __InitModule();
         }
         public static void __InitModule() {
-            bool i = true;
             // Only acts when the first argument is exactly "[RUNMODE]" and the entry assembly is
             // not a DLL; otherwise the command line is left untouched.
-            if (PABCSystem.PABCSystem.CommandLineArgs.Length > 0 && i && PABCSystem.PABCSystem.CommandLineArgs[0] == "[RUNMODE]" && !PABCSystem.PABCSystem.ExecuteAssemlyIsDll()) {
+            if (PABCSystem.PABCSystem.CommandLineArgs.Length > 0 && PABCSystem.PABCSystem.CommandLineArgs[0] == "[RUNMODE]" && !PABCSystem.PABCSystem.ExecuteAssemlyIsDll()) {
                 System.AppDomain.CurrentDomain.UnhandledException += DbgExceptionHandler;
                 if (PABCSystem.PABCSystem.IsConsoleApplication) System.Console.Title = PABCSystem.PABCSystem.ExtractFileName(PABCSystem.PABCSystem.GetEXEFileName());
                 // Drops the flag so later code sees only the real arguments, e.g.
                 // ["[RUNMODE]","a","b"] becomes ["a","b"].
                 var nArgs = new string[PABCSystem.PABCSystem.CommandLineArgs.Length - 1];
-                for (var _variable_i_iter_2 = 0; _variable_i_iter_2 <= PABCSystem.PABCSystem.CommandLineArgs.Length - 2; _variable_i_iter_2++) { nArgs[_variable_i_iter_2] = ""; }
-                for (var _variable_i = 1; _variable_i <= PABCSystem.PABCSystem.CommandLineArgs.Length - 1; _variable_i++) { nArgs[_variable_i - 1] = PABCSystem.PABCSystem.CommandLineArgs[_variable_i]; }
+                for (var i = 1; i <= PABCSystem.PABCSystem.CommandLineArgs.Length - 1; i++) { nArgs[i - 1] = PABCSystem.PABCSystem.CommandLineArgs[i]; }
                 PABCSystem.PABCSystem.CommandLineArgs = nArgs;
             }
         }
