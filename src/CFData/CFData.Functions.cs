@@ -8,7 +8,7 @@ using PerlinNoiseData;
 using GData;
 using CFData;
 using static PABCSystem.PABCSystem;
-using vec3f = System.Tuple<float, float, float>;
+using Color3f = System.Tuple<float, float, float>;
 
 namespace CFData{
 public static partial class CFData {
@@ -71,9 +71,9 @@ private struct Crossing
 	}
 }
 
-private static vec3f Add3(vec3f a, vec3f b) { return new vec3f(a.Item1 + b.Item1, a.Item2 + b.Item2, a.Item3 + b.Item3); }
-private static vec3f Sub3(vec3f a, vec3f b) { return new vec3f(a.Item1 - b.Item1, a.Item2 - b.Item2, a.Item3 - b.Item3); }
-private static vec3f Mul3(vec3f a, float k) { return new vec3f(a.Item1 * k, a.Item2 * k, a.Item3 * k); }
+private static Color3f Add3(Color3f a, Color3f b) { return new Color3f(a.Item1 + b.Item1, a.Item2 + b.Item2, a.Item3 + b.Item3); }
+private static Color3f Sub3(Color3f a, Color3f b) { return new Color3f(a.Item1 - b.Item1, a.Item2 - b.Item2, a.Item3 - b.Item3); }
+private static Color3f Mul3(Color3f a, float k) { return new Color3f(a.Item1 * k, a.Item2 * k, a.Item3 * k); }
 
 /// <summary>ArcTg, для двух чисел</summary>
 /// <param name="dx">Часть X</param>
@@ -264,10 +264,10 @@ public static List<HitBoxT> PTHB(vec2f [] p, int c) {
 public static byte [] GetPerlinNoisePaternBytes1(ushort DetLvl, uint w, uint h, float cr, float cg, float cb, float dcr, float dcg, float dcb, float Frq, float Amp, float Step = 2)//Step - линейная свертка
 {
 	byte[] Result;
-	var Zero = new Func<int,int,vec3f>((i,j)=>new vec3f(0, 0, 0));
-	var Grad = new Func<int,int,vec3f>((i,j)=>new vec3f((float)(Rand(dcr) * Amp), (float)(Rand(dcg) * Amp), (float)(Rand(dcb) * Amp)));
+	var Zero = new Func<int,int,Color3f>((i,j)=>new Color3f(0, 0, 0));
+	var Grad = new Func<int,int,Color3f>((i,j)=>new Color3f((float)(Rand(dcr) * Amp), (float)(Rand(dcg) * Amp), (float)(Rand(dcb) * Amp)));
 	// Map accumulates the sum of all octaves per pixel; it starts at zero for each channel.
-	var Map = new vec3f[w, h];
+	var Map = new Color3f[w, h];
 	Map.Fill(Zero);
 	// Noised is grid cells per pixel; Frq 4 on a 256-pixel side gives 4/256, so one random value
 	// every 64 pixels.
@@ -277,7 +277,7 @@ public static byte [] GetPerlinNoisePaternBytes1(ushort DetLvl, uint w, uint h, 
 	{
 		// A fresh random colour grid per octave; the +1 leaves room for the Ceil index at the far
 		// edge.
-		var Gr = new vec3f[(uint)(Ceil((float)w * Noised)) + 1u, (uint)(Ceil((float)h * Noised)) + 1u];
+		var Gr = new Color3f[(uint)(Ceil((float)w * Noised)) + 1u, (uint)(Ceil((float)h * Noised)) + 1u];
 		Gr.Fill(Grad);
 		for (var j = 0u; j <= h - 1; ++j)
 			for (var i = 0u; i <= w - 1; ++i)
@@ -290,7 +290,7 @@ public static byte [] GetPerlinNoisePaternBytes1(ushort DetLvl, uint w, uint h, 
 				var kci = (float)ci / Noised;
 				var kfj = (float)fj / Noised;
 				var kcj = (float)cj / Noised;
-				vec3f up, dn;
+				Color3f up, dn;
 				// When the pixel lies exactly on a grid column, floor and ceil match and the
 				// interpolation would divide by zero, so the grid value is taken directly.
 				if (kfi == kci)
@@ -304,7 +304,7 @@ public static byte [] GetPerlinNoisePaternBytes1(ushort DetLvl, uint w, uint h, 
 					up = Add3(Gr[fi, fj], Mul3(Sub3(Gr[ci, fj], Gr[fi, fj]), f));
 					dn = Add3(Gr[fi, cj], Mul3(Sub3(Gr[ci, cj], Gr[fi, cj]), f));
 				}
-				vec3f p;
+				Color3f p;
 				if (kfj == kcj)
 					p = up;
 				else
