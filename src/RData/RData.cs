@@ -11,8 +11,7 @@ namespace RData
 		{
 			REData.Segment result = null;
 			// Random(1) always returns 0, so the entrance is always EntranceT1.
-			var nnn = PABCSystem.PABCSystem.Random(1);
-			switch (nnn)
+			switch (PABCSystem.PABCSystem.Random(1))
             {
                 case 0://EntranceT1
 					result = new EntranceT1(self);
@@ -24,29 +23,29 @@ namespace RData
 		public static REData.Segment GetRandSegment(ref REData.ConnectionT C)
 		{
 			REData.Segment result = null;
-			bool p2 = false;
+			bool anyOk = false;
 			// Only types whose PosOk passes can be chosen; if none passes, the result is null.
-			bool p3 = Hall.PosOk(ref C);
-			if (p3) p2 = true;
-			bool p4 = Canal.PosOk(ref C);
-			if (p4) p2 = true;
-			bool p5 = Treasury.PosOk(ref C);
-			if (p5) p2 = true;
-			if (p2) {
+			bool hallOk = Hall.PosOk(ref C);
+			if (hallOk) anyOk = true;
+			bool canalOk = Canal.PosOk(ref C);
+			if (canalOk) anyOk = true;
+			bool treasuryOk = Treasury.PosOk(ref C);
+			if (treasuryOk) anyOk = true;
+			if (anyOk) {
                 // Up to 10000 random draws, each checked against rarity. Case 2 never produces a
                 // segment, and if every draw fails the result stays null.
                 for (int i = 1; i <= 10000; i++) {
 					switch (PABCSystem.PABCSystem.Random(4)) {
 						case 0:
-							if (p3) if (Hall.RarityOk()) result = new Hall(ref C);
+							if (hallOk) if (Hall.RarityOk()) result = new Hall(ref C);
 							break;
 						case 1:
-							if (p4) if (Canal.RarityOk()) result = new Canal(ref C);
+							if (canalOk) if (Canal.RarityOk()) result = new Canal(ref C);
 							break;
 						case 2:
 							break;
 						case 3:
-							if (p5) if (Treasury.RarityOk()) result = new Treasury(ref C);
+							if (treasuryOk) if (Treasury.RarityOk()) result = new Treasury(ref C);
 							break;
 					}
 					if (result != null) break;
