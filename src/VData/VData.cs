@@ -41,13 +41,13 @@ namespace VData
 		/// The four menu buttons sit at x = 50 and are WW/3.2 wide and WH/7.5 tall. Their tops step
 		/// down by 0.2·WH, so with WH = 600 they start at 80, 200, 320 and 440.
 		/// </summary>
-		public static rect2f M0B1rect = new rect2f(50f, (float)((uint)GData.GData.WH / 2.0 - 0.36666666666666664 * (uint)GData.GData.WH), (float)((uint)GData.GData.WW / 3.2), (float)((uint)GData.GData.WH / 7.5));
+		public static rect2f M0B1rect = new rect2f(50f, (float)(GData.GData.WH / 2.0 - 0.36666666666666664 * GData.GData.WH), (float)(GData.GData.WW / 3.2), (float)(GData.GData.WH / 7.5));
 
-		public static rect2f M0B2rect = new rect2f(50f, (float)((uint)GData.GData.WH / 2.0 - 0.16666666666666666 * (uint)GData.GData.WH), (float)((uint)GData.GData.WW / 3.2), (float)((uint)GData.GData.WH / 7.5));
+		public static rect2f M0B2rect = new rect2f(50f, (float)(GData.GData.WH / 2.0 - 0.16666666666666666 * GData.GData.WH), (float)(GData.GData.WW / 3.2), (float)(GData.GData.WH / 7.5));
 
-		public static rect2f M0B3rect = new rect2f(50f, (float)((uint)GData.GData.WH / 2.0 + 0.03333333333333333 * (uint)GData.GData.WH), (float)((uint)GData.GData.WW / 3.2), (float)((uint)GData.GData.WH / 7.5));
+		public static rect2f M0B3rect = new rect2f(50f, (float)(GData.GData.WH / 2.0 + 0.03333333333333333 * GData.GData.WH), (float)(GData.GData.WW / 3.2), (float)(GData.GData.WH / 7.5));
 
-		public static rect2f M0B4rect = new rect2f(50f, (float)((uint)GData.GData.WH / 2.0 + 0.23333333333333334 * (uint)GData.GData.WH), (float)((uint)GData.GData.WW / 3.2), (float)((uint)GData.GData.WH / 7.5));
+		public static rect2f M0B4rect = new rect2f(50f, (float)(GData.GData.WH / 2.0 + 0.23333333333333334 * GData.GData.WH), (float)(GData.GData.WW / 3.2), (float)(GData.GData.WH / 7.5));
 
 		public static glObjectData.glObject M0B1;
 
