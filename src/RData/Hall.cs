@@ -16,8 +16,6 @@ namespace RData
   using PABCSystem;
   using System;
   
-  using realnumT = System.Double;
-  using floatT = System.Single;
   
   /// <summary>
   /// Square hall with one exit per side; the static geometry is shared by all instances and built
@@ -112,13 +110,13 @@ namespace RData
       var wT4 = RTG.NextWall(128, 128);
       // Running wall offset passed by ref through every wall-model call, so call order sets each
       // wall's texture offset.
-      realnumT cW = default;
+      double cW = default;
       // Объекты для рисования
-      F_Mdo = new glTObject(7, fT, Fpts.ConvertAll(a => new Tvec3d(a.X, a.Y, a.Z, (floatT)(a.X / TW / 1500), (floatT)(a.Y / TW / 1500))));
-      F_Ndo = new glTObject(7, fT, WN.ConvertAll(a => new Tvec3d(a.X, a.Y, a.Z, (floatT)(a.X / TW / 1500), (floatT)(a.Y / TW / 1500))));
-      F_Edo = new glTObject(7, fT, WE.ConvertAll(a => new Tvec3d(a.X, a.Y, a.Z, (floatT)(a.X / TW / 1500), (floatT)(a.Y / TW / 1500))));
-      F_Sdo = new glTObject(7, fT, WS.ConvertAll(a => new Tvec3d(a.X, a.Y, a.Z, (floatT)(a.X / TW / 1500), (floatT)(a.Y / TW / 1500))));
-      F_Wdo = new glTObject(7, fT, WW.ConvertAll(a => new Tvec3d(a.X, a.Y, a.Z, (floatT)(a.X / TW / 1500), (floatT)(a.Y / TW / 1500))));
+      F_Mdo = new glTObject(OpenGL.OpenGL.GL_QUADS, fT, Fpts.ConvertAll(a => new Tvec3d(a.X, a.Y, a.Z, (float)(a.X / TW / 1500), (float)(a.Y / TW / 1500))));
+      F_Ndo = new glTObject(OpenGL.OpenGL.GL_QUADS, fT, WN.ConvertAll(a => new Tvec3d(a.X, a.Y, a.Z, (float)(a.X / TW / 1500), (float)(a.Y / TW / 1500))));
+      F_Edo = new glTObject(OpenGL.OpenGL.GL_QUADS, fT, WE.ConvertAll(a => new Tvec3d(a.X, a.Y, a.Z, (float)(a.X / TW / 1500), (float)(a.Y / TW / 1500))));
+      F_Sdo = new glTObject(OpenGL.OpenGL.GL_QUADS, fT, WS.ConvertAll(a => new Tvec3d(a.X, a.Y, a.Z, (float)(a.X / TW / 1500), (float)(a.Y / TW / 1500))));
+      F_Wdo = new glTObject(OpenGL.OpenGL.GL_QUADS, fT, WW.ConvertAll(a => new Tvec3d(a.X, a.Y, a.Z, (float)(a.X / TW / 1500), (float)(a.Y / TW / 1500))));
       // Each side pairs the texture of the wall it shares a corner with, so wT1..wT4 each stay
       // constant around one corner.
       W_NOdo = glObjectData.HBTDO(0, ref cW, wT4, nwCorner.Concat(nDoorW).PTHB()).Concat(glObjectData.HBTDOReverse(0, ref cW, wT1, nDoorE.Concat(neCorner).PTHB()));
