@@ -239,7 +239,7 @@ namespace RData
                 // Texture U advances once per CL/2 of wall length, so the texture does not stretch
                 // with channel length.
                 Double LAp = E[0].w() / (CL/2), LBp = E[1].w() / (CL/2), LCp = LAp+LBp + E[2].w() / (CL/2);
-                DrawObj.Add(new glTObject(8, TCData.RTG.NextWall(TexW, TexW),
+                DrawObj.Add(new glTObject(OpenGL.OpenGL.GL_QUAD_STRIP, TCData.RTG.NextWall(TexW, TexW),
                     new Tvec3d((Double)Epr[0].X, (Double)Epr[0].Y, -CL/2 + nZ*CL, 0, 0), 
                     new Tvec3d((Double)Epr[0].X, (Double)Epr[0].Y, 0 + nZ*CL, 0, 1),
                     new Tvec3d((Double)Epr[1].X, (Double)Epr[1].Y, -CL/2 + nZ*CL, (Single)(LAp), 0),
@@ -254,7 +254,7 @@ namespace RData
 
             {
                 Double LAp = W[0].w() / (CL/2), LBp = W[1].w() / (CL/2), LCp = LAp + LBp + W[2].w() / (CL/2);
-                DrawObj.Add(new glTObject(8, TCData.RTG.NextWall(TexW, TexW),
+                DrawObj.Add(new glTObject(OpenGL.OpenGL.GL_QUAD_STRIP, TCData.RTG.NextWall(TexW, TexW),
                     new Tvec3d((Double)Wpr[0].X, (Double)Wpr[0].Y,  -CL/2,                            0, 0),
                     new Tvec3d((Double)Wpr[0].X, (Double)Wpr[0].Y,   0,                              0, 1),
                     new Tvec3d((Double)Wpr[1].X, (Double)Wpr[1].Y,  -CL/2,                         (Single)(LAp), 0),
@@ -278,7 +278,7 @@ namespace RData
                 }
             }
 
-            MapDrawObj.Add(new glCObject(9, 0.5f, 0, 0.5f, 1, Res));
+            MapDrawObj.Add(new glCObject(OpenGL.OpenGL.GL_POLYGON, 0.5f, 0, 0.5f, 1, Res));
 
             _Res = new Tvec3d[PABCSystem.PABCSystem.High(Res)+1];
             for(int i = 0, _to = PABCSystem.PABCSystem.High(Res); i <= _to; i++)
@@ -286,7 +286,7 @@ namespace RData
                 // Floor UVs are measured from the first point, one repeat per 5*CL units.
                 _Res[i] = new Tvec3d(Res[i].X, Res[i].Y, Res[i].Z, (Single)((Res[i].X - Res[0].X) / CL / 5), (Single)((Res[i].Y - Res[0].Y) / CL / 5));
             }
-            DrawObj.Add(new glTObject(9, TCData.RTG.NextFloor(TexW, TexW), _Res));
+            DrawObj.Add(new glTObject(OpenGL.OpenGL.GL_POLYGON, TCData.RTG.NextFloor(TexW, TexW), _Res));
 
         }
         protected internal Canal() => init();

@@ -40,11 +40,6 @@ namespace RData
       MapDrawObj1.Finalizer();
       
       {
-        var res_nx = 8;
-        var res_xtl = 0.5f;
-        var res_ytl = 1.0f;
-        var res_xbr = 0.5f;
-        var res_ybr = 1.0f;
         {
           int res_nb__=8;
           vec3d[]res_boards__ = new vec3d[res_nb__];
@@ -81,8 +76,8 @@ namespace RData
             }
           }
           
-          MapDrawObj1 = new glCObject((uint)res_nx,
-          res_xtl,res_ytl,res_xbr,res_ybr,
+          MapDrawObj1 = new glCObject(OpenGL.OpenGL.GL_QUAD_STRIP,
+          0.5f,1.0f,0.5f,1.0f,
           res_boards__);
         }
       }
@@ -359,23 +354,23 @@ namespace RData
           var tex = RTG.NextFloor(32,128);
           
           {
-            DrawObj.Add(new glTObject(7u, tex,F_1pts));
+            DrawObj.Add(new glTObject(OpenGL.OpenGL.GL_QUADS, tex,F_1pts));
           }
           
           {
-            DrawObj.Add(new glTObject(7u, tex,F_2pts));
+            DrawObj.Add(new glTObject(OpenGL.OpenGL.GL_QUADS, tex,F_2pts));
           }
           
           {
-            DrawObj.Add(new glTObject(7u, tex,F_3pts));
+            DrawObj.Add(new glTObject(OpenGL.OpenGL.GL_QUADS, tex,F_3pts));
           }
         }
         
         {
           // The side walls, one texture across each whole wall.
           var tex = RTG.NextWall(128,128);
-          DrawObj.Add(new glTObject(9u, tex,W_Lpts));
-          DrawObj.Add(new glTObject(9u, tex,W_Rpts));
+          DrawObj.Add(new glTObject(OpenGL.OpenGL.GL_POLYGON, tex,W_Lpts));
+          DrawObj.Add(new glTObject(OpenGL.OpenGL.GL_POLYGON, tex,W_Rpts));
         }
         
         MapDrawObj.Add(MapDrawObj1);

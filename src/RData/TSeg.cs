@@ -233,9 +233,9 @@ foreach (var I in PABCSystem.PABCSystem.Range(0,3))
  FloorE[I].TY=(float)((FloorE[I].Y-Min.Y)/TexSize.Y/Cell);
 }
 GData.Texture FloorTex = TCData.RTG.NextFloor((uint)TexSize.X,(uint)TexSize.Y);
-F_Wdo=new glTObject(7,FloorTex,FloorW);
-F_Edo=new glTObject(7,FloorTex,FloorE);
-F_Mdo=new glTObject(9,FloorTex,FloorM);
+F_Wdo=new glTObject(OpenGL.OpenGL.GL_QUADS,FloorTex,FloorW);
+F_Edo=new glTObject(OpenGL.OpenGL.GL_QUADS,FloorTex,FloorE);
+F_Mdo=new glTObject(OpenGL.OpenGL.GL_POLYGON,FloorTex,FloorM);
 double TexStart;
 double TexEnd;
 GData.Texture WallTex;
@@ -251,7 +251,7 @@ TexStart=TexEnd;
 W_WCdo=HBTDOReverse(TexStart,ref TexEnd,WallTex,W_WChb);
 W_WOdo=HBTDOReverse(TexStart,ref TexEnd,WallTex,W_WOhb);
 GData.vec3d[] MapVerts = MapPts.ToVec3dArr();
-MapDrawObj1=new glCObject(9,0.5f,0.5f,0.5f,1.0f,MapVerts);
+MapDrawObj1=new glCObject(OpenGL.OpenGL.GL_POLYGON,0.5f,0.5f,0.5f,1.0f,MapVerts);
 }
 
 public static int Rarity()
@@ -310,7 +310,7 @@ switch (C.lbl)
   // collisions.
   CFData.HitBoxT HB=C.HB.sub(new GData.vec2f((float)X,(float)Y)).Rotate(-rot);
   // A one-level (1500 unit) wall quad placed at the connection's height relative to the room.
-  DrawObj.Add(new glTObject(7,REData.Segment.WPWTex,new GData.Tvec3d[]
+  DrawObj.Add(new glTObject(OpenGL.OpenGL.GL_QUADS,REData.Segment.WPWTex,new GData.Tvec3d[]
   {
    new GData.Tvec3d(HB.p1.X,HB.p1.Y,(C.Z-Z-1)*1500,0.0f,0.0f),
    new GData.Tvec3d(HB.p2.X,HB.p2.Y,(C.Z-Z-1)*1500,1.0f,0.0f),
@@ -400,9 +400,9 @@ StMapHB.Add(new CFData.HitBoxT(pts[3],pts[0]));
 WTex=TCData.RTG.NextWall(128,128);
 StDrawObjs=HBTDO(0.0d,ref TexOff,WTex,W_Nhb);
 StDrawObjs.Capacity=4;
-StDrawObjs.Add(new glTObject(7,TCData.RTG.NextFloor(128,128),PABCSystem_implementation______.PABCSystem_implementation______.ConvertAll<GData.vec2f, GData.Tvec3d>(pts,new System.Func<GData.vec2f, GData.Tvec3d>(P=>
+StDrawObjs.Add(new glTObject(OpenGL.OpenGL.GL_QUADS,TCData.RTG.NextFloor(128,128),PABCSystem_implementation______.PABCSystem_implementation______.ConvertAll<GData.vec2f, GData.Tvec3d>(pts,new System.Func<GData.vec2f, GData.Tvec3d>(P=>
 new GData.Tvec3d(P.X,P.Y,0.0d,(P.X-pts[0].X)/TW,(P.Y-pts[0].Y)/TW)))));
-MapDrawObj1=new glCObject(7,1.0f,0.84313726f,0.0f,1.0f,pts.ToVec3dArr());
+MapDrawObj1=new glCObject(OpenGL.OpenGL.GL_QUADS,1.0f,0.84313726f,0.0f,1.0f,pts.ToVec3dArr());
 }
 
 public static int Rarity()

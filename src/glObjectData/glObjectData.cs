@@ -30,7 +30,7 @@ namespace glObjectData
 				p[1] = new GData.Tvec3d(hit.p2.X, hit.p2.Y, -750.0, (float)(w1 / 750.0), 1.0f);
 				p[2] = new GData.Tvec3d(hit.p2.X, hit.p2.Y, 0.0, (float)(w1 / 750.0), 0.0f);
 				p[3] = new GData.Tvec3d(hit.p1.X, hit.p1.Y, 0.0, (float)(w0 / 750.0), 0.0f);
-				li.Add(new glTObject(4 | 1 | 2, Tex, p));
+				li.Add(new glTObject(OpenGL.OpenGL.GL_QUADS, Tex, p));
 				// Each quad starts where the previous one ended, so the texture runs on without a
 				// seam.
 				w0 = w1;
@@ -55,7 +55,7 @@ namespace glObjectData
 				p[1] = new GData.Tvec3d(hit.p2.X, hit.p2.Y, -750.0, (float)(w0 / 750.0), 1.0f);
 				p[2] = new GData.Tvec3d(hit.p2.X, hit.p2.Y, 0.0, (float)(w0 / 750.0), 0.0f);
 				p[3] = new GData.Tvec3d(hit.p1.X, hit.p1.Y, 0.0, (float)(w1 / 750.0), 0.0f);
-				li.Add(new glTObject(4 | 1 | 2, Tex, p));
+				li.Add(new glTObject(OpenGL.OpenGL.GL_QUADS, Tex, p));
 				w0 = w1;
 			}
 			return li;

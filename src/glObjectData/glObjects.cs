@@ -203,19 +203,17 @@ namespace glObjectData
     {
         internal static glCObject Polygon(bool Fill, float cr, float cg, float cb, float ca, vec2f[] pts)
         {
-            var tt = new glCObject((uint)(Fill ? GL_POLYGON : GL_LINE_LOOP), cr, cg, cb, ca, CFData_implementation______.CFData_implementation______.ToVec3dArr(pts));
-            return tt;
+            return new glCObject((uint)(Fill ? GL_POLYGON : GL_LINE_LOOP), cr, cg, cb, ca, CFData_implementation______.CFData_implementation______.ToVec3dArr(pts));
         }
         internal static glCObject Lines(bool Loop, float cr, float cg, float cb, float ca, vec2f[] pts)
         {
-            var tt = new glCObject((uint)(Loop ? GL_LINE_LOOP : GL_LINE_STRIP), cr, cg, cb, ca, CFData_implementation______.CFData_implementation______.ToVec3dArr(pts));
-            return tt;
+            return new glCObject((uint)(Loop ? GL_LINE_LOOP : GL_LINE_STRIP), cr, cg, cb, ca, CFData_implementation______.CFData_implementation______.ToVec3dArr(pts));
         }
 
 
         internal static glCObject Rectangle(bool Fill, float cr, float cg, float cb, float ca, float X, float Y, float W, float H)
         {
-            var tt = new glCObject(
+            return new glCObject(
                 (uint)(Fill ? GL_QUADS : GL_LINE_LOOP), 
                 cr, cg, cb, ca, new vec3d[4]
             {
@@ -224,19 +222,17 @@ namespace glObjectData
                     new vec3d(X + W, Y + H, 0),
                     new vec3d(X + 0, Y + H, 0),
             });
-            return tt;
         }
         internal static glCObject Rectangle(bool Fill, float cr, float cg, float cb, float ca, rect2f rect)
         {
-            var tt = Rectangle(Fill, cr, cg, cb, ca, rect.X, rect.Y, rect.W, rect.H);
-            return tt;
+            return Rectangle(Fill, cr, cg, cb, ca, rect.X, rect.Y, rect.W, rect.H);
         }
 
 
 
         internal static glTObject Rectangle(Texture Tex, float X, float Y)
         {
-            var tt = new glTObject(
+            return new glTObject(
                 GL_QUADS, 
                 Tex, new Tvec3d[4]
             {
@@ -245,7 +241,6 @@ namespace glObjectData
                     new Tvec3d(X + Tex.w, Y + Tex.h, 0, 1, 1),
                     new Tvec3d(X + 0, Y + Tex.h, 0, 0, 1),
             });
-            return tt;
         }
         /// <summary>
         /// Fits the whole texture inside the rectangle keeping its aspect ratio, centred along the
@@ -259,7 +254,7 @@ namespace glObjectData
             // makes these infinite or NaN.
             var r = W / Tex.w;
             var r1 = H / Tex.h;
-            var tt = new glTObject(
+            return new glTObject(
                 GL_QUADS,
                 Tex, r < r1 ? new Tvec3d[4]
             {
@@ -275,16 +270,14 @@ namespace glObjectData
                     new Tvec3d(X + W / 2 * (r1 / r + 1), Y + H, 0, 1, 1),
                     new Tvec3d(X - W / 2 * (r1 / r - 1), Y + H, 0, 0, 1),
             });
-            return tt;
         }
         public static glTObject TexInRectangle(Texture Tex, rect2f rect)
         {
-            var tt = TexInRectangle(Tex, rect.X, rect.Y, rect.W, rect.H);
-            return tt;
+            return TexInRectangle(Tex, rect.X, rect.Y, rect.W, rect.H);
         }
         public static glTObject Rectangle(Texture Tex, float X, float Y, float W, float H, float TX, float TY, float TW, float TH)
         {
-            var tt = new glTObject(
+            return new glTObject(
                 GL_QUADS,
                 Tex, new Tvec3d[4]
             {
@@ -293,25 +286,21 @@ namespace glObjectData
                     new Tvec3d(X + W, Y + H, 0, TX + TW, TY + TH),
                     new Tvec3d(X + 0, Y + H, 0, TX + 0, TY + TH),
             });
-            return tt;
         }
         public static glCObject GetEllipseObj(bool Fill, float cr, float cg, float cb, float ca, float X, float Y, float W, float H, int pc)
         {
-            var tt = new glCObject((uint)(Fill ? GL_POLYGON : GL_LINE_LOOP), cr, cg, cb, ca, PABCSystem_implementation______.PABCSystem_implementation______.ConvertAll(Shapes.Ellipse(X, Y, W, H, pc), a => new vec3d(a.X, a.Y, 0)));
-            return tt;
+            return new glCObject((uint)(Fill ? GL_POLYGON : GL_LINE_LOOP), cr, cg, cb, ca, PABCSystem_implementation______.PABCSystem_implementation______.ConvertAll(Shapes.Ellipse(X, Y, W, H, pc), a => new vec3d(a.X, a.Y, 0)));
         }
 
 
 
         public static glCObject Polygon(bool Fill, float cr, float cg, float cb, float ca, vec3d[] pts)
         {
-            var tt = new glCObject((uint)(Fill ? GL_POLYGON : GL_LINE_LOOP), cr, cg, cb, ca, pts);
-            return tt;
+            return new glCObject((uint)(Fill ? GL_POLYGON : GL_LINE_LOOP), cr, cg, cb, ca, pts);
         }
         public static glCObject Lines(bool Loop, float cr, float cg, float cb, float ca, vec3d[] pts)
         {
-            var tt = new glCObject((uint)(Loop ? GL_LINE_LOOP : GL_LINE_STRIP), cr, cg, cb, ca, pts);
-            return tt;
+            return new glCObject((uint)(Loop ? GL_LINE_LOOP : GL_LINE_STRIP), cr, cg, cb, ca, pts);
         }
 
         /// <summary>
@@ -321,7 +310,7 @@ namespace glObjectData
         /// </summary>
         public static glCObject Cube(float cr, float cg, float cb, float ca, double X, double Y, double Z, double dX, double dY, double dZ)
         {
-            var tt = new glCObject(GL_QUADS, cr, cg, cb, ca, new vec3d[24]
+            return new glCObject(GL_QUADS, cr, cg, cb, ca, new vec3d[24]
             {
                     new vec3d(X + 0 , Y + 0 , Z + 0 ),
                     new vec3d(X + dX, Y + 0 , Z + 0 ),
@@ -348,7 +337,6 @@ namespace glObjectData
                     new vec3d(X + dX, Y + dY, Z + dZ),
                     new vec3d(X + dX, Y + dY, Z + 0 ),
             });
-            return tt;
         }
         /// <summary>
         /// Builds the sphere as quads between neighbouring rows of the point grid returned by
